@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Both overrides only forward to PageBase; this page adds no behaviour.
+/// </summary>
+public class CommingSoon2Page : PageBase
+{
+    public override void HideToNextToNewPage()
+    {
+        base.HideToNextToNewPage();
+    }
+
+
+    public override void ShowPage()
+    {
+        base.ShowPage();
+    }
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// Singleton pool for drone bullets.
+/// </summary>
+public class DroneBulletPool : SpaceShooter.BasePool<DroneBulletPool> { }

@@ -1,0 +1,51 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Popup that shows a boss-battle prize and pays it out when the player taps Claim.
+/// </summary>
+public class GetRewardBossBattlePopUp : MonoBehaviour
+{
+    [SerializeField]
+    private Image _imgGift;
+    [SerializeField]
+    private Text _txtGitCount;
+    [SerializeField]
+    private Button _btnClaim;
+
+    public void ShowBossBattleAnnounce(GiftWonModeInfo giftWonModeInfo, UnityEngine.Events.UnityAction showPopupResult)
+    {
+        this.gameObject.SetActive(true);
+        ShowRewardBossBattlePopup(giftWonModeInfo, showPopupResult);
+    }
+    private void ShowRewardBossBattlePopup(GiftWonModeInfo giftWonModeInfo, UnityEngine.Events.UnityAction showPopupResult)
+    {
+        this.gameObject.SetActive(true);
+        // A new listener is added on every call and none is removed, so each show adds another
+        // claim handler to the button.
+        _btnClaim.onClick.AddListener((() => { RecievedGift(giftWonModeInfo); this.gameObject.SetActive(false); showPopupResult.Invoke(); }));
+        int kindOfBoss = giftWonModeInfo.kindOfGift;
+        int giftCount = giftWonModeInfo.giftCount;
+        // Any gift kind other than these three leaves the previous sprite in place.
+        if (kindOfBoss == (int)BossBattleController.KindOfGift.BadBox)
+        {
+            _imgGift.sprite = DataConfig.Instance.BadBoxSprite;
+        }
+        else if (kindOfBoss == (int)BossBattleController.KindOfGift.NormalBox)
+        {
+            _imgGift.sprite = DataConfig.Instance.NormalBoxSprite;
+        }
+        else if (kindOfBoss == (int)BossBattleController.KindOfGift.GoodBox)
+        {
+            _imgGift.sprite = DataConfig.Instance.GoodBoxSprite;
+        }
+        _txtGitCount.text = "" + giftCount;
+    }
+    private void RecievedGift(GiftWonModeInfo giftWonModeInfo)
+    {
+        BossBattleController.ReceiveGiftWinMode(giftWonModeInfo.kindOfGift, giftWonModeInfo.giftCount);
+        // Stores a not-won record so ShowRewardBossBattlePopUp skips the popup until another prize
+        // is saved.
+        PlayerPrefs.SetString("IsWonMode", JsonUtility.ToJson(new GiftWonModeInfo(false, 0, 0)));
+    }
+}

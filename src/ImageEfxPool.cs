@@ -1,0 +1,6 @@
+using SpaceShooter;
+
+/// <summary>
+/// Singleton pool for image effects.
+/// </summary>
+public class ImageEfxPool : BasePool<ImageEfxPool> { }

@@ -1,0 +1,9 @@
+using Sydelio.Common;
+using UnityEngine;
+ 
+/// <summary>
+/// Uses the base PlayerAttack behaviour without changes.
+/// </summary>
+public class Player3Attack : PlayerAttack
+{
+}

@@ -1,0 +1,40 @@
+// Stand-in for UnityEngine.Application: the data folder, the log event and quitting.
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+    public static class Application
+    {
+        private static string _persistentDataPath = Path.Combine(AppContext.BaseDirectory, "persistent");
+
+        public delegate void LogCallback(string condition, string stackTrace, LogType type);
+
+        public static event LogCallback logMessageReceived;
+        public static event Action quitting;
+
+        // Unity's is read-only; here the host or a test may point it at another folder.
+        public static string persistentDataPath
+        {
+            get => _persistentDataPath;
+            set => _persistentDataPath = value;
+        }
+
+        public static void Quit() => quitting?.Invoke();
+
+        internal static void Log(string message, LogType type)
+        {
+            Console.WriteLine(type == LogType.Log ? message : type + ": " + message);
+            logMessageReceived?.Invoke(message, "", type);
+        }
+    }
+
+    public enum LogType
+    {
+        Error,
+        Assert,
+        Warning,
+        Log,
+        Exception
+    }
+}

@@ -10,6 +10,7 @@ namespace Host
     {
         private static readonly Type[] Roots =
         {
+            typeof(DataConfig),
             typeof(BulletPool),
             typeof(DroneBulletPool),
             typeof(EnemyBulletPool),

@@ -1,75 +1,148 @@
-// Stand-in for DOTween (DG.Tweening): tweens advanced by the engine loop, with their callbacks.
+// Stand-in for DG.Tweening.Tween: a tween advanced by the engine loop, with its delay, ease, speed base, callback and DOTween's safe mode.
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
 namespace DG.Tweening
 {
-    public delegate void TweenCallback();
-
     public abstract class Tween
     {
-        private static readonly List<Tween> Running = new List<Tween>();
+        private static readonly List<Tween> Active = new List<Tween>();
+        private static int _lastFrame;
+
+        internal object target;
+        internal float duration;
+        internal float delay;
+        internal Ease easeType = Ease.OutQuad;
+        internal bool isRelative;
+        internal bool isSpeedBased;
+        internal bool isIndependentUpdate;
+        internal bool active = true;
+        internal bool startupDone;
         internal TweenCallback onComplete;
-        private readonly float _duration;
         private float _elapsed;
 
-        protected Tween(float duration)
+        static Tween()
         {
-            _duration = duration;
-            if (Running.Count == 0) EngineLoop.TweenStep = StepAll;
-            Running.Add(this);
+            EngineLoop.TweenStep = Update;
         }
 
-        protected abstract void Apply(float progress);
-
-        private static void StepAll()
+        internal Tween(object target, float duration)
         {
-            foreach (var tween in Running.ToArray())
+            DropStale();
+            this.target = target;
+            this.duration = duration;
+            Active.Add(this);
+        }
+
+        // Takes the start values and returns the distance the tween covers (used when it is speed-based).
+        internal abstract float Startup();
+
+        // Sets the value at the given eased position (0 at the start, 1 at the end).
+        internal abstract void Apply(float position);
+
+        private static void Update()
+        {
+            DropStale();
+            foreach (var t in Active.ToArray())
             {
-                tween._elapsed += Time.deltaTime;
-                bool done = tween._elapsed >= tween._duration;
-                tween.Apply(done ? 1f : tween._elapsed / tween._duration);
-                if (!done) continue;
-                Running.Remove(tween);
-                tween.onComplete?.Invoke();
+                if (!t.active) continue;
+                try
+                {
+                    // Safe mode: a tween whose target was destroyed stops without its callback.
+                    if (t.target is UnityEngine.Object o && o == null) t.Remove();
+                    else t.Advance(t.isIndependentUpdate ? Time.unscaledDeltaTime : Time.deltaTime);
+                }
+                catch (Exception e)
+                {
+                    // Safe mode: an error inside a tween kills that tween and is logged.
+                    t.Remove();
+                    Debug.LogException(e);
+                }
             }
         }
-    }
 
-    public class Tweener : Tween
-    {
-        private readonly System.Action<float> _apply;
-
-        internal Tweener(float duration, System.Action<float> apply) : base(duration)
+        // EngineLoop.Reset starts time again from frame 0: the tweens of the run before are dropped.
+        private static void DropStale()
         {
-            _apply = apply;
-        }
-
-        protected override void Apply(float progress) => _apply(progress);
-    }
-
-    public static class TweenSettingsExtensions
-    {
-        public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween
-        {
-            t.onComplete = action;
-            return t;
-        }
-    }
-
-    public static class ShortcutExtensions
-    {
-        public static Tweener DOShakePosition(this Camera target, float duration, Vector3 strength)
-        {
-            var origin = target.transform.position;
-            return new Tweener(duration, p =>
+            if (Time.frameCount < _lastFrame)
             {
-                var fade = 1f - p;
-                target.transform.position = origin + new Vector3(
-                    Random.Range(-strength.x, strength.x) * fade,
-                    Random.Range(-strength.y, strength.y) * fade,
-                    Random.Range(-strength.z, strength.z) * fade);
-            });
+                foreach (var t in Active) t.active = false;
+                Active.Clear();
+            }
+            _lastFrame = Time.frameCount;
+        }
+
+        internal static int KillTarget(object target, bool complete)
+        {
+            int count = 0;
+            foreach (var t in Active.ToArray())
+            {
+                if (!t.active || !ReferenceEquals(t.target, target)) continue;
+                t.Stop(complete);
+                count++;
+            }
+            return count;
+        }
+
+        private void Advance(float dt)
+        {
+            _elapsed += dt;
+            if (_elapsed < delay) return;
+            if (!startupDone) DoStartup();
+            float p = duration > 0 ? Math.Min(1f, (_elapsed - delay) / duration) : 1f;
+            Apply(Evaluate(easeType, p));
+            if (p >= 1f) Complete();
+        }
+
+        internal void DoStartup()
+        {
+            startupDone = true;
+            float distance = Startup();
+            // A speed-based tween was given units per second: its duration is known only now.
+            if (isSpeedBased) duration = distance / duration;
+        }
+
+        internal void Stop(bool complete)
+        {
+            if (!active) return;
+            if (!complete)
+            {
+                Remove();
+                return;
+            }
+            if (!startupDone) DoStartup();
+            Apply(Evaluate(easeType, 1f));
+            Complete();
+        }
+
+        private void Complete()
+        {
+            Remove();
+            onComplete?.Invoke();
+        }
+
+        private void Remove()
+        {
+            active = false;
+            Active.Remove(this);
+        }
+
+        private static float Evaluate(Ease ease, float p)
+        {
+            switch (ease)
+            {
+                case Ease.Linear:
+                    return p;
+                case Ease.InOutSine:
+                    return -0.5f * ((float)Math.Cos(Math.PI * p) - 1f);
+                case Ease.OutCubic:
+                    p -= 1f;
+                    return p * p * p + 1f;
+                default:
+                    // OutQuad, DOTween's default ease, which Unset and any other value fall back to.
+                    return -p * (p - 2f);
+            }
         }
     }
 }

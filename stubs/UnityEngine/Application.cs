@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Application: the data folder, the log event and quitting.
+// Stand-in for UnityEngine.Application: the data folder, the log event, quitting, links and reachability.
 using System;
 using System.IO;
 
@@ -20,13 +20,25 @@ namespace UnityEngine
             set => _persistentDataPath = value;
         }
 
+        // A setting: the machine is taken as online unless the host or a test says otherwise.
+        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
+
         public static void Quit() => quitting?.Invoke();
+
+        public static void OpenURL(string url) => Log("OpenURL " + url, LogType.Log);
 
         internal static void Log(string message, LogType type)
         {
             Console.WriteLine(type == LogType.Log ? message : type + ": " + message);
             logMessageReceived?.Invoke(message, "", type);
         }
+    }
+
+    public enum NetworkReachability
+    {
+        NotReachable,
+        ReachableViaCarrierDataNetwork,
+        ReachableViaLocalAreaNetwork
     }
 
     public enum LogType

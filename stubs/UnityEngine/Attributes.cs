@@ -40,8 +40,14 @@ namespace UnityEngine
         public int order { get; set; }
     }
 
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute
     {
-        public RequireComponent(Type type) { }
+        public readonly Type m_Type0;
+
+        public RequireComponent(Type type)
+        {
+            m_Type0 = type;
+        }
     }
 }

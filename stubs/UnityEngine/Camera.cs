@@ -8,6 +8,9 @@ namespace UnityEngine
         public float orthographicSize = 5f;
         public float aspect = 0.5625f;
 
+        public int pixelWidth => Screen.width;
+        public int pixelHeight => Screen.height;
+
         public static Camera main => GameObject.All
             .Where(g => g.activeInHierarchy && g.CompareTag("MainCamera"))
             .Select(g => g.GetComponent<Camera>())

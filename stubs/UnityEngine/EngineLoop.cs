@@ -16,7 +16,8 @@ namespace UnityEngine
         private static readonly Dictionary<(Type, string, int), MethodInfo> Methods = new Dictionary<(Type, string, int), MethodInfo>();
         private static float _fixedAccumulator;
 
-        // The step that the DOTween stand-in hooks into the frame.
+        // The steps that the physics and DOTween stand-ins hook into the frame.
+        internal static Action PhysicsStep;
         internal static Action TweenStep;
 
         /// <summary>Runs one frame with the given unscaled delta time.</summary>
@@ -30,6 +31,7 @@ namespace UnityEngine
                 _fixedAccumulator -= Time.fixedDeltaTime;
                 Time.inFixedStep = true;
                 SendAll("FixedUpdate");
+                PhysicsStep?.Invoke();
                 Time.inFixedStep = false;
                 Resume(Phase.Fixed);
             }

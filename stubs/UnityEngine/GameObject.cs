@@ -37,10 +37,21 @@ namespace UnityEngine
             All.Add(this);
         }
 
+        /// <summary>The active object at a path of names from a root object, as "UIManager/HomePage/_btaStartGame".</summary>
+        public static GameObject Find(string name)
+        {
+            var parts = name.Trim('/').Split(new[] { '/' }, 2);
+            var root = All.FirstOrDefault(g => g.transform.parent == null && g.name == parts[0] && g.activeInHierarchy);
+            var found = root == null || parts.Length == 1 ? root : root.transform.Find(parts[1])?.gameObject;
+            return found != null && found.activeInHierarchy ? found : null;
+        }
+
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
         public Component AddComponent(Type type)
         {
+            foreach (RequireComponent required in type.GetCustomAttributes(typeof(RequireComponent), true))
+                if (GetComponent(required.m_Type0) == null) AddComponent(required.m_Type0);
             var c = AddComponentUnfilled(type);
             SceneContent.Fill(c);
             if (activeInHierarchy) EngineLoop.Wake(c);

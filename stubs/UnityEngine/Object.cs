@@ -61,12 +61,10 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Clone(original, parent, true, position, rotation);
 
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            if (typeof(Component).IsAssignableFrom(typeof(T)))
-                return GameObject.All.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().FirstOrDefault();
-            return null;
-        }
+        public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
+
+        public static T[] FindObjectsOfType<T>() where T : Object =>
+            GameObject.All.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().ToArray();
 
         private static Object Clone(Object original, Transform parent, bool place, Vector3 position, Quaternion rotation)
         {
@@ -114,6 +112,14 @@ namespace UnityEngine
             go.tag = source.tag;
             go.layer = source.layer;
             map[source] = go;
+            if (source.transform is RectTransform srt)
+            {
+                var rt = (RectTransform)go.AddComponentUnfilled(typeof(RectTransform));
+                rt.anchorMin = srt.anchorMin;
+                rt.anchorMax = srt.anchorMax;
+                rt.pivot = srt.pivot;
+                rt.sizeDelta = srt.sizeDelta;
+            }
             map[source.transform] = go.transform;
             foreach (var comp in source.components.Where(c => !(c is Transform)))
                 map[comp] = go.AddComponentUnfilled(comp.GetType());

@@ -1,8 +1,14 @@
 // Stand-in for UnityEngine.UI.Text: keeps its text and draws nothing.
 namespace UnityEngine.UI
 {
-    public class Text : MonoBehaviour
+    public class Text : MaskableGraphic
     {
-        public string text = "";
+        private string _text = "";
+
+        public virtual string text
+        {
+            get => _text;
+            set => _text = value ?? "";
+        }
     }
 }

@@ -1,0 +1,16 @@
+// Stand-in for DOTween's sprite module (DG.Tweening.DOTweenModuleSprite): fades a SpriteRenderer's color.
+using UnityEngine;
+
+namespace DG.Tweening
+{
+    public static class DOTweenModuleSprite
+    {
+        public static Tweener DOFade(this SpriteRenderer target, float endValue, float duration) =>
+            Tweener.Make(target, () => target.color.a, a =>
+            {
+                var c = target.color;
+                c.a = a;
+                target.color = c;
+            }, endValue, duration);
+    }
+}

@@ -7,8 +7,6 @@ namespace UnityEngine
     {
         public static void Log(object message) => Application.Log(message?.ToString() ?? "Null", LogType.Log);
 
-        public static void LogWarning(object message) => Application.Log(message?.ToString() ?? "Null", LogType.Warning);
-
         public static void LogError(object message) => Application.Log(message?.ToString() ?? "Null", LogType.Error);
 
         public static void LogErrorFormat(string format, params object[] args) => LogError(string.Format(format, args));

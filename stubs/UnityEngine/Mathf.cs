@@ -63,12 +63,6 @@ namespace UnityEngine
             return a + (b - a) * Clamp01(t);
         }
 
-        public static bool Approximately(float a, float b)
-        {
-            float tolerance = Math.Max(1e-6f * Math.Max(Math.Abs(a), Math.Abs(b)), float.Epsilon * 8f);
-            return Math.Abs(b - a) < tolerance;
-        }
-
         public static float Repeat(float t, float length)
         {
             return Clamp(t - (float)Math.Floor(t / length) * length, 0f, length);

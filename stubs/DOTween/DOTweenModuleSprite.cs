@@ -6,11 +6,6 @@ namespace DG.Tweening
     public static class DOTweenModuleSprite
     {
         public static Tweener DOFade(this SpriteRenderer target, float endValue, float duration) =>
-            Tweener.Make(target, () => target.color.a, a =>
-            {
-                var c = target.color;
-                c.a = a;
-                target.color = c;
-            }, endValue, duration);
+            Tweener.Fade(target, () => target.color, c => target.color = c, endValue, duration);
     }
 }

@@ -8,12 +8,7 @@ namespace DG.Tweening
     public static class DOTweenModuleUI
     {
         public static Tweener DOFade(this Graphic target, float endValue, float duration) =>
-            Tweener.Make(target, () => target.color.a, a =>
-            {
-                var c = target.color;
-                c.a = a;
-                target.color = c;
-            }, endValue, duration);
+            Tweener.Fade(target, () => target.color, c => target.color = c, endValue, duration);
 
         public static Tweener DOColor(this Graphic target, Color endValue, float duration)
         {

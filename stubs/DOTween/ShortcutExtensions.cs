@@ -48,12 +48,7 @@ namespace DG.Tweening
             Shake(target, target, duration, strength, vibrato, randomness, snapping, fadeOut);
 
         public static Tweener DOFade(this Material target, float endValue, float duration) =>
-            Tweener.Make(target, () => target.color.a, a =>
-            {
-                var c = target.color;
-                c.a = a;
-                target.color = c;
-            }, endValue, duration);
+            Tweener.Fade(target, () => target.color, c => target.color = c, endValue, duration);
 
         public static int DOKill(this Component target, bool complete = false) => Tween.KillTarget(target, complete);
 

@@ -8,7 +8,6 @@ namespace DG.Tweening
     public abstract class Tween
     {
         private static readonly List<Tween> Active = new List<Tween>();
-        private static int _lastFrame;
 
         internal object target;
         internal float duration;
@@ -25,11 +24,11 @@ namespace DG.Tweening
         static Tween()
         {
             EngineLoop.TweenStep = Update;
+            EngineLoop.Resetting += Clear;
         }
 
         internal Tween(object target, float duration)
         {
-            DropStale();
             this.target = target;
             this.duration = duration;
             Active.Add(this);
@@ -43,7 +42,6 @@ namespace DG.Tweening
 
         private static void Update()
         {
-            DropStale();
             foreach (var t in Active.ToArray())
             {
                 if (!t.active) continue;
@@ -62,15 +60,11 @@ namespace DG.Tweening
             }
         }
 
-        // EngineLoop.Reset starts time again from frame 0: the tweens of the run before are dropped.
-        private static void DropStale()
+        // EngineLoop.Reset starts the program anew: the tweens of the run before are dropped.
+        private static void Clear()
         {
-            if (Time.frameCount < _lastFrame)
-            {
-                foreach (var t in Active) t.active = false;
-                Active.Clear();
-            }
-            _lastFrame = Time.frameCount;
+            foreach (var t in Active) t.active = false;
+            Active.Clear();
         }
 
         internal static int KillTarget(object target, bool complete)

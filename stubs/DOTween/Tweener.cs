@@ -33,6 +33,15 @@ namespace DG.Tweening
             return t;
         }
 
+        // The alpha of a colour.
+        internal static Tweener Fade(object target, DOGetter<Color> getter, DOSetter<Color> setter, float endValue, float duration) =>
+            Make(target, () => getter().a, a =>
+            {
+                var c = getter();
+                c.a = a;
+                setter(c);
+            }, endValue, duration);
+
         internal static Tweener Make(object target, DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
         {
             var t = new Tweener(target, duration);

@@ -1,7 +1,6 @@
 // Stand-in for UnityEngine.Collider2D, BoxCollider2D and CircleCollider2D: axis-aligned shapes that the
 // physics stand-in (Physics2D) overlaps and casts against; every contact is reported as a trigger.
 using System;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -15,18 +14,7 @@ namespace UnityEngine
         public Vector2 offset { get; set; }
 
         // The Rigidbody2D on this object or the nearest parent that has one.
-        public Rigidbody2D attachedRigidbody
-        {
-            get
-            {
-                for (var t = transform; t != null; t = t.parent)
-                {
-                    var body = t.gameObject.components.OfType<Rigidbody2D>().FirstOrDefault();
-                    if (body != null) return body;
-                }
-                return null;
-            }
-        }
+        public Rigidbody2D attachedRigidbody => GetComponentInParent<Rigidbody2D>();
 
         // The shape in world space: a box of half extents `half` whose corners are rounded by `radius`
         // (a circle has no half extents). A plain Collider2D has no shape.

@@ -69,7 +69,7 @@ namespace UnityEngine
                     if (_stack.Count > 0) _stack.Pop();
                     if (_stack.Count == 0)
                     {
-                        EngineLoop.Finished(this);
+                        EngineLoop.Finish(this);
                         return;
                     }
                     continue;

@@ -16,9 +16,10 @@ namespace UnityEngine
         private static readonly Dictionary<(Type, string, int), MethodInfo> Methods = new Dictionary<(Type, string, int), MethodInfo>();
         private static float _fixedAccumulator;
 
-        // The steps that the physics and DOTween stand-ins hook into the frame.
+        // The steps that the physics and DOTween stand-ins hook into the frame, and what they drop on Reset.
         internal static Action PhysicsStep;
         internal static Action TweenStep;
+        internal static event Action Resetting;
 
         /// <summary>Runs one frame with the given unscaled delta time.</summary>
         public static void Frame(float deltaTime)
@@ -65,6 +66,7 @@ namespace UnityEngine
             _fixedAccumulator = 0;
             Time.Reset();
             Resources.Clear();
+            Resetting?.Invoke();
         }
 
         internal static void Wake(Component c)
@@ -196,13 +198,11 @@ namespace UnityEngine
             foreach (var co in Coroutines.Where(c => c.Owner == owner).ToList()) Finish(co);
         }
 
-        private static void Finish(Coroutine co)
+        internal static void Finish(Coroutine co)
         {
             co.Done = true;
             Coroutines.Remove(co);
         }
-
-        internal static void Finished(Coroutine co) => Finish(co);
 
         private static void Resume(Phase phase)
         {

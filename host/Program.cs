@@ -18,6 +18,7 @@ namespace Host
             Application.quitting += () => quit = true;
             Scene.Build();
             Console.WriteLine("Space shooter started. Lines: click <object path>, key <KeyCode>, drag <dx> <dy>, wait <seconds>, quit");
+            PrintPages();
             string line;
             while (!quit && (line = Console.ReadLine()) != null)
             {
@@ -51,9 +52,15 @@ namespace Host
                         break;
                 }
                 EngineLoop.Run(0.1f);
+                PrintPages();
             }
             Console.WriteLine("bye");
             return 0;
+        }
+
+        private static void PrintPages()
+        {
+            Console.WriteLine("pages: " + string.Join(", ", Scene.ActivePages()));
         }
     }
 }

@@ -1,5 +1,9 @@
 using System;
+using Sydelio.Common;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Host
 {
@@ -11,6 +15,15 @@ namespace Host
         private static readonly Type[] Roots =
         {
             typeof(DataConfig),
+            typeof(GameData),
+            typeof(CountDownController),
+            typeof(UnityIap),
+            typeof(ConfigByFireBase),
+            typeof(ServerController),
+            typeof(SoundController),
+            typeof(TutorialController),
+            typeof(GameController),
+            typeof(BackButtonController),
             typeof(BulletPool),
             typeof(DroneBulletPool),
             typeof(EnemyBulletPool),
@@ -24,6 +37,8 @@ namespace Host
         public static void Build()
         {
             EngineLoop.Reset();
+            UIManagerStatic.PageStack.Clear();
+            UIManager.IsLockClick = false;
             var camera = new GameObject("Main Camera", typeof(Camera));
             camera.tag = "MainCamera";
             camera.transform.position = new Vector3(0, 0, -10);
@@ -31,7 +46,116 @@ namespace Host
             {
                 new GameObject(type.Name, type);
             }
+            BuildMenus();
             EngineLoop.Frame(1f / 60f);
+        }
+
+        /// <summary>The names of the pages that are shown, in the scene's order.</summary>
+        public static string[] ActivePages()
+        {
+            return UnityEngine.Object.FindObjectsOfType<PageBase>().Select(p => p.name).ToArray();
+        }
+
+        /// <summary>
+        /// The menu canvas. It is built inactive, so every object exists before the first Awake, and
+        /// its pages and hidden parts are switched off as the scene holds them.
+        /// </summary>
+        private static void BuildMenus()
+        {
+            var root = new GameObject("UIManager");
+            root.SetActive(false);
+            root.AddComponent<CanvasScaler>().referenceResolution = new Vector2(1080, 1920);
+            var ui = root.AddComponent<UIManager>();
+
+            var effect = new GameObject("EffectCurrency");
+            effect.transform.SetParent(root.transform, false);
+            effect.AddComponent<EffectCurrency>();
+            foreach (var icon in new[] { "_coinIcon", "_gemIcon", "_fuelIcon" })
+                effect.transform.Find(icon).gameObject.SetActive(false);
+
+            foreach (var page in root.GetComponentsInChildren<PageBase>(true))
+                page.gameObject.SetActive(false);
+
+            var home = ui.HomePage;
+            home.NotifiDaily.SetActive(false);
+            home.NotifiSpin.SetActive(false);
+            home.NotifiTreasure.SetActive(false);
+            home.ExitPanel.SetActive(false);
+            home.VipPopup.gameObject.SetActive(false);
+            home.transform.Find("_btaBlackPanel").gameObject.SetActive(false);
+            home.transform.Find("_packController").gameObject.SetActive(false);
+
+            ui.Announce.RewardAnnounce.gameObject.SetActive(false);
+            ui.Announce.transform.Find("_getRewardBossBattlePopUp").gameObject.SetActive(false);
+
+            BuildBottomBar(ui.BottomControler.GetComponentInChildren<BottomOverlayViewer>(true));
+            BuildLevelMap(ui.SelectLevelPage);
+
+            root.SetActive(true);
+        }
+
+        /// <summary>
+        /// The five bottom-bar buttons (Mission, Achieve, Home, Shop, Storage): a background image,
+        /// an icon as child 0, a label as child 1 and a hidden notice badge.
+        /// </summary>
+        private static void BuildBottomBar(BottomOverlayViewer viewer)
+        {
+            var names = new[] { "Mission", "Achieve", "Home", "Shop", "Storage" };
+            var buttons = viewer.GetComponentsInChildren<ButtonAnimation>(true);
+            for (int i = 0; i < buttons.Length; i++)
+            {
+                var button = buttons[i].gameObject;
+                button.name = names[i];
+                button.AddComponent<Image>();
+                AddChild(button, "Icon").AddComponent<Image>();
+                AddChild(button, "Text").AddComponent<Text>().text = names[i];
+                AddChild(button, "INotify").SetActive(false);
+            }
+        }
+
+        /// <summary>
+        /// The level map: a scroll holding the map group, whose first children are one node per
+        /// level asset in level order, each with its button (every sixth is a boss node), and the
+        /// selection frame.
+        /// </summary>
+        private static void BuildLevelMap(SelectLevelPage page)
+        {
+            var scroll = AddChild(page.gameObject, "Scroll");
+            var group = AddChild(scroll, "Map");
+            group.AddComponent<CreateLockImg>();
+            SetField(page, "_scroll", scroll.transform);
+            SetField(page, "_group", group.AddComponent<RectTransform>());
+            SetField(page, "_selectRect", AddChild(page.gameObject, "Select").AddComponent<RectTransform>());
+
+            int count = Math.Max(1, Resources.LoadAll<Sydelio.LevelData>("Levels").Length);
+            for (int i = 0; i < count; i++)
+            {
+                var node = AddChild(group, "Level " + (i + 1));
+                var item = node.AddComponent<LevelItemUI>();
+                item.Level = i;
+                item.TxtLevel.text = (i + 1).ToString();
+                if ((i + 1) % 6 != 0)
+                    UnityEngine.Object.DestroyImmediate(item.Boss);
+                AddChild(node, "Button").AddComponent<ButtonAnimation>();
+                page.Levels.Add(item);
+            }
+
+            var mark = page.GetComponentInChildren<LevelSelectMark>(true);
+            mark.NormalGroup.AddComponent<Animator>();
+            mark.BossGroup.SetActive(false);
+        }
+
+        /// <summary>A serialized reference of a component, as the scene sets it.</summary>
+        private static void SetField(object target, string name, object value)
+        {
+            target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
+        }
+
+        private static GameObject AddChild(GameObject parent, string name)
+        {
+            var child = new GameObject(name);
+            child.transform.SetParent(parent.transform, false);
+            return child;
         }
     }
 }

@@ -28,6 +28,10 @@ namespace UnityEngine
 
         public static void SetInt(string key, int value) => Set(key, (long)value);
 
+        public static float GetFloat(string key, float defaultValue = 0f) => Values.TryGetValue(key, out var v) && v is double d ? (float)d : defaultValue;
+
+        public static void SetFloat(string key, float value) => Set(key, (double)value);
+
         public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
 
         public static void SetString(string key, string value) => Set(key, value);

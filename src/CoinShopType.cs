@@ -1,0 +1,6 @@
+public enum CoinShopType
+{
+    Coin,
+    Gem,
+    Fuel
+}

@@ -1,0 +1,6 @@
+public enum DataType
+{
+    Fuel,
+    Coin,
+    Gem
+}

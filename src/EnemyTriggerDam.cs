@@ -1,0 +1,40 @@
+using UnityEngine;
+
+/// <summary>
+/// A collider part of an enemy (tag "E") that hands its hits to the enemy's health while it is
+/// attached (IsPart).
+/// </summary>
+public class EnemyTriggerDam : MonoBehaviour
+{
+    public EnemyBase EnemyBase;
+    public bool IsPart = true;
+
+    public virtual void Awake()
+    {
+        var enemyBase = GetComponentInParent<EnemyBase>();
+        if (enemyBase)
+        {
+            EnemyBase = enemyBase;
+        }
+    }
+
+    /// <summary>
+    /// Attaches the part again when its enemy is spawned.
+    /// </summary>
+    public virtual void Init()
+    {
+        if (!EnemyBase)
+        {
+            EnemyBase = GetComponentInParent<EnemyBase>();
+        }
+        IsPart = true;
+    }
+
+    public virtual void TakeDamage(float damage)
+    {
+        if (IsPart && EnemyBase)
+        {
+            EnemyBase.TakeDamage(damage);
+        }
+    }
+}

@@ -1,0 +1,6 @@
+public enum EquipmentType
+{
+    Ship,
+    Drone,
+    Card
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Halloween event mode page, opened from the level map.
+/// </summary>
+public class HalloweenPage : PageBase
+{
+}

@@ -1,0 +1,7 @@
+public enum ModePlay
+{
+    Normal,
+    Endless,
+    Boss,
+    Halloween
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Player profile page.
+/// </summary>
+public class ProfilePage : PageBase
+{
+}

@@ -1,0 +1,5 @@
+public enum ShopCoinBuyType
+{
+    Dolar,
+    Gem
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Lucky spin page.
+/// </summary>
+public class SpinPage : PageBase
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Storage page of the bottom bar.
+/// </summary>
+public class StoragePage : PageBase
+{
+}

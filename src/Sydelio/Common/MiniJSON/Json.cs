@@ -1,0 +1,6 @@
+namespace Sydelio.Common.MiniJSON
+{
+    public static class Json
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public enum TreasureType
+{
+    Bad,
+    Normal,
+    Good
+}

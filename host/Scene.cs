@@ -42,10 +42,20 @@ namespace Host
             var camera = new GameObject("Main Camera", typeof(Camera));
             camera.tag = "MainCamera";
             camera.transform.position = new Vector3(0, 0, -10);
-            foreach (var type in Roots)
+            var roots = Roots.Select(type =>
             {
-                new GameObject(type.Name, type);
-            }
+                var root = new GameObject(type.Name);
+                root.SetActive(false);
+                root.AddComponent(type);
+                return root;
+            }).ToList();
+            // The scene's fuel recovery time: five minutes a fuel.
+            roots.Select(r => r.GetComponent<CountDownController>()).First(c => c).CountDownFuel.MaxTime = 300;
+            roots.ForEach(r => r.SetActive(true));
+            // Blank card frames, for one to five stars.
+            var config = UnityEngine.Object.FindObjectOfType<DataConfig>();
+            config.BoundCards = config.BoundIconCards = config.BoundRewardIconCards =
+                Enumerable.Range(0, 5).Select(_ => (Sprite)Activator.CreateInstance(typeof(Sprite), true)).ToArray();
             BuildMenus();
             EngineLoop.Frame(1f / 60f);
         }
@@ -84,6 +94,16 @@ namespace Host
             home.VipPopup.gameObject.SetActive(false);
             home.transform.Find("_btaBlackPanel").gameObject.SetActive(false);
             home.transform.Find("_packController").gameObject.SetActive(false);
+            home.transform.Find("_btaProfile").gameObject.AddComponent<Image>();
+            // Blank skeleton art for each ship and drone of the data.
+            var data = UnityEngine.Object.FindObjectOfType<GameData>();
+            home.MainPanel.ShipSkins = home.MainPanel.ShipAniData = BlankArt(data.ShipsUpgradeData.Ships.Count);
+            home.MainPanel.DroneSkins = home.MainPanel.DroneAniData = BlankArt(data.DronesUpgradeData.Drones.Count);
+
+            // One blank decor and ship picture for each ship sale pack.
+            var top = ui.PackPopup.GetComponentInChildren<PackTopPanel>(true);
+            SetField(top, "_lsShip", data.PackData.ShipSalePacks.Select(p => AddChild(top.gameObject, p.PackName)).ToList());
+            foreach (var _ in data.PackData.ShipSalePacks) ui.PackPopup.PackDecors.Add(new PackPopup.PackDecor());
 
             ui.Announce.RewardAnnounce.gameObject.SetActive(false);
             ui.Announce.transform.Find("_getRewardBossBattlePopUp").gameObject.SetActive(false);
@@ -143,6 +163,11 @@ namespace Host
             var mark = page.GetComponentInChildren<LevelSelectMark>(true);
             mark.NormalGroup.AddComponent<Animator>();
             mark.BossGroup.SetActive(false);
+        }
+
+        private static Spine.Unity.SkeletonDataAsset[] BlankArt(int count)
+        {
+            return Enumerable.Range(0, count).Select(_ => ScriptableObject.CreateInstance<Spine.Unity.SkeletonDataAsset>()).ToArray();
         }
 
         /// <summary>A serialized reference of a component, as the scene sets it.</summary>

@@ -1,0 +1,120 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Sydelio.Common;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.Purchasing;
+using Xunit;
+
+public class PlayerDataTests
+{
+    private static GameData Data => MonoService<GameData>.Instance;
+    private static PlayerInfo Player => Data.PlayerInfo;
+
+    public PlayerDataTests()
+    {
+        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "spaceshooter-tests", Guid.NewGuid().ToString());
+        Host.Scene.Build();
+    }
+
+    [Fact]
+    public void CurrenciesAreAddedAndSpentOnlyWhenThereIsEnough()
+    {
+        var golds = new List<int>();
+        var gems = new List<int>();
+        var fuels = new List<(int, int)>();
+        Action<int, int> onFuel = (fuel, max) => fuels.Add((fuel, max));
+        GameEvent.OnGoldChanged += golds.Add;
+        GameEvent.OnGemChanged += gems.Add;
+        GameEvent.OnFuelChanged += onFuel;
+        try
+        {
+            Player.AddGold(100);
+            Assert.False(Player.UseGold(101));
+            Assert.True(Player.UseGold(40));
+            Player.AddGem(10);
+            Assert.False(Player.UseGem(11));
+            Assert.True(Player.UseGem(10));
+            Assert.True(Player.UseFuel(PlayerInfo.MaximumFuel));
+            Assert.False(Player.UseFuel(1));
+        }
+        finally
+        {
+            GameEvent.OnGoldChanged -= golds.Add;
+            GameEvent.OnGemChanged -= gems.Add;
+            GameEvent.OnFuelChanged -= onFuel;
+        }
+        Assert.Equal(new[] { 100, 60 }, golds);
+        Assert.Equal(new[] { 10, 0 }, gems);
+        Assert.Equal(new[] { (0, PlayerInfo.MaximumFuel) }, fuels);
+        Assert.Equal((60, 0, 0), (Player.Gold, Player.Gem, Player.Fuel));
+    }
+
+    [Fact]
+    public void EachRewardKindIsPaid()
+    {
+        foreach (AllRewardType type in Enum.GetValues(typeof(AllRewardType)))
+        {
+            Player.GetAllRewardType(type, 2, 3);
+        }
+
+        Assert.Equal((3, 3, PlayerInfo.MaximumFuel + 3), (Player.Gold, Player.Gem, Player.Fuel));
+        foreach (var item in new[] { TypeReward.Item3, TypeReward.Item5, TypeReward.Item10, TypeReward.Bomb })
+        {
+            Assert.Equal(3, Data.Inventory.Items.Find(i => i.Type == item).Number);
+        }
+        Assert.Equal(0, Data.CurrentAircraftData.Ships[2].Level);
+        Assert.Equal(0, Data.CurrentAircraftData.Drones[2].Level);
+    }
+
+    [Fact]
+    public void APaidShipPackGivesItsShipAndDroneAndAnUnpaidOneNothing()
+    {
+        var popup = UIManager.Instance.PackPopup;
+        var buy = popup.transform.Find("_botPanel/_btnBuy").GetComponent<ButtonAnimation>();
+
+        popup.ShowPack(PackType.Runner);
+        buy.OnPointerClick(new PointerEventData(null));
+        Assert.Equal(-1, Data.CurrentAircraftData.Ships[3].Level);
+
+        StoreStandIn.ApproveNextPurchase();
+        buy.OnPointerClick(new PointerEventData(null));
+        Assert.Equal(0, Data.CurrentAircraftData.Ships[3].Level);
+        Assert.Equal(3, Player.IndexShip);
+        Assert.Equal(0, Data.CurrentAircraftData.Drones[3].Level);
+        Assert.Contains("runnerpack", Player.BoughtIapPacks);
+    }
+
+    [Fact]
+    public void FuelComesBackWhenTheFuelCountdownCompletes()
+    {
+        var countDown = MonoService<CountDownController>.Instance.CountDownFuel;
+        countDown.MaxTime = 3;
+        Player.UseFuel(2);
+        Assert.False(countDown.Done);
+
+        EngineLoop.Run(2.5f);
+        Assert.Equal(PlayerInfo.MaximumFuel - 1, Player.Fuel);
+        EngineLoop.Run(2f);
+        Assert.Equal(PlayerInfo.MaximumFuel, Player.Fuel);
+        Assert.True(countDown.Done);
+    }
+
+    [Fact]
+    public void TheSavedPlayerSurvivesARestart()
+    {
+        Player.AddGold(70);
+        Player.UseFuel(1);
+        Data.CurrentAircraftData.BuyDrone(1);
+        Data.Inventory.AddTreasure(TreasureType.Good, 2);
+        Data.SaveInventory();
+
+        Host.Scene.Build();
+
+        Assert.Equal((70, PlayerInfo.MaximumFuel - 1), (Player.Gold, Player.Fuel));
+        Assert.Equal(0, Data.CurrentAircraftData.Drones[1].Level);
+        Assert.Equal(0, Data.CurrentAircraftData.Ships[0].Level);
+        Assert.Equal(2, Data.Inventory.Treasures.Find(t => t.Type == TreasureType.Good).Number);
+    }
+}

@@ -22,6 +22,9 @@ namespace Host
             typeof(ServerController),
             typeof(SoundController),
             typeof(TutorialController),
+            typeof(GameConfig),
+            typeof(PathManager),
+            typeof(Sydelio.HalloweenModeController),
             typeof(GameController),
             typeof(BackButtonController),
             typeof(BulletPool),
@@ -31,6 +34,18 @@ namespace Host
             typeof(EffectPool),
             typeof(ImageEfxPool),
             typeof(ScoreJumpPool),
+            typeof(ItemPool),
+        };
+
+        private static readonly Type[] Ships =
+        {
+            typeof(Player1Attack),
+            typeof(Player2Attack),
+            typeof(Player3Attack),
+            typeof(Player4Attack),
+            typeof(Player5Attack),
+            typeof(Player6Attack),
+            typeof(Player8Attack),
         };
 
         /// <summary>Starts the program anew: clears the engine, then builds the scene and runs its first frame.</summary>
@@ -51,6 +66,22 @@ namespace Host
             }).ToList();
             // The scene's fuel recovery time: five minutes a fuel.
             roots.Select(r => r.GetComponent<CountDownController>()).First(c => c).CountDownFuel.MaxTime = 300;
+            // The player's ships, in the order of the ship list.
+            var player = roots.Select(r => r.GetComponentInChildren<PlayerController>(true)).First(c => c);
+            foreach (var ship in Ships)
+            {
+                // Each ship's bullet prefab: a player bullet flying straight.
+                var attack = (PlayerAttack)AddChild(player.gameObject, ship.Name).AddComponent(ship);
+                attack.BulletPrefab.SetActive(false);
+                attack.BulletPrefab.AddComponent<PlayerBullet>();
+                attack.BulletPrefab.AddComponent<BulletMoveDirect>();
+            }
+            player.GetComponentInChildren<Player5Attack>(true).IsLaser = true;
+            // Blank effect prefabs: a hit and a fire effect for each ship, and an enemy explosion.
+            var gameConfig = roots.Select(r => r.GetComponent<GameConfig>()).First(c => c);
+            gameConfig.PlayerBulletHitEffects = BlankPrefabs(gameConfig.gameObject, "HitEffect", Ships.Length);
+            gameConfig.PlayerFireEffects = BlankPrefabs(gameConfig.gameObject, "FireEffect", Ships.Length);
+            gameConfig.EnemyDieEffects = BlankPrefabs(gameConfig.gameObject, "DieEffect", 1);
             roots.ForEach(r => r.SetActive(true));
             // Blank card frames, for one to five stars.
             var config = UnityEngine.Object.FindObjectOfType<DataConfig>();
@@ -163,6 +194,16 @@ namespace Host
             var mark = page.GetComponentInChildren<LevelSelectMark>(true);
             mark.NormalGroup.AddComponent<Animator>();
             mark.BossGroup.SetActive(false);
+        }
+
+        private static GameObject[] BlankPrefabs(GameObject parent, string name, int count)
+        {
+            return Enumerable.Range(0, count).Select(i =>
+            {
+                var prefab = AddChild(parent, name + i);
+                prefab.SetActive(false);
+                return prefab;
+            }).ToArray();
         }
 
         private static Spine.Unity.SkeletonDataAsset[] BlankArt(int count)

@@ -47,7 +47,6 @@ public class AircraftData
     private static void Buy(AircraftInfor aircraft)
     {
         if (aircraft.Level < 0) aircraft.Level = 0;
-        if (aircraft.Rank < 1) aircraft.Rank = 1;
     }
 
     public void SaveData()

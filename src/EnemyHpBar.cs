@@ -21,7 +21,7 @@ public class EnemyHpBar : MonoBehaviour
         {
             _enemy = GetComponentInParent<EnemyBase>();
         }
-        SetProgress(_enemy.Hp > 0 ? Mathf.Clamp01(_enemy.CurHp / _enemy.Hp) : 0);
+        SetProgress(_enemy.CurHp / _enemy.Hp);
     }
 
     private void SetProgress(float progress)

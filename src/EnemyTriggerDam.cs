@@ -11,11 +11,7 @@ public class EnemyTriggerDam : MonoBehaviour
 
     public virtual void Awake()
     {
-        var enemyBase = GetComponentInParent<EnemyBase>();
-        if (enemyBase)
-        {
-            EnemyBase = enemyBase;
-        }
+        EnemyBase = GetComponentInParent<EnemyBase>();
     }
 
     /// <summary>
@@ -23,16 +19,12 @@ public class EnemyTriggerDam : MonoBehaviour
     /// </summary>
     public virtual void Init()
     {
-        if (!EnemyBase)
-        {
-            EnemyBase = GetComponentInParent<EnemyBase>();
-        }
         IsPart = true;
     }
 
     public virtual void TakeDamage(float damage)
     {
-        if (IsPart && EnemyBase)
+        if (IsPart)
         {
             EnemyBase.TakeDamage(damage);
         }

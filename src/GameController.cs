@@ -14,11 +14,7 @@ public class GameController : MonoBehaviour
 {
     public static GameController Instance;
 
-    public bool IsPlaying;
-    public bool IsWin;
-    public int CurWaveIndex;
-    // The start item chosen for the session; -1 is none.
-    public int CurItemIndex = -1;
+    private bool _isPlaying;
 
     [SerializeField]
     private PlayerController _player;
@@ -46,38 +42,37 @@ public class GameController : MonoBehaviour
     }
 
     /// <summary>
-    /// Starts a session; -2 keeps the current ship, drone or item.
+    /// Starts a session; -2 keeps the player's current ship or drone. No start item is used yet.
     /// </summary>
     public void StartGame(int ship, int drone, int item)
     {
         var state = Service<GamePlayState>.Instance;
-        if (ship != -2) state.CurPlayerIndex = ship;
-        if (drone != -2) state.CurDroneIndex = drone;
-        if (item != -2) CurItemIndex = item;
+        var playerInfo = MonoService<GameData>.Instance.PlayerInfo;
+        state.CurPlayerIndex = ship != -2 ? ship : playerInfo.IndexShip;
+        state.CurDroneIndex = drone != -2 ? drone : playerInfo.IndexDrone;
 
         StopAllCoroutines();
-        IsPlaying = true;
-        IsWin = false;
-        CurWaveIndex = 0;
+        _isPlaying = true;
         _player.StartGame();
+        UIManager.Instance.GamePage.ShowPage();
         EventDispatcher.Dispatch(new GameEvent.OnStartGame { droneId = drone });
         StartCoroutine(PlayGame());
     }
 
-    public void ChangeDrone(int droneId)
-    {
-        Service<GamePlayState>.Instance.CurDroneIndex = droneId;
-        EventDispatcher.Dispatch(new GameEvent.OnChangeDrone { droneId = droneId });
-    }
-
     /// <summary>
-    /// Ends the session once: stops the player, clears the pools and sends OnStopGame.
+    /// Ends the session once: a won level opens the next one, the player stops, the pools are
+    /// cleared, OnStopGame is sent and the page the game was started from comes back.
     /// </summary>
     public void EndGame(bool isWin)
     {
-        if (!IsPlaying) return;
-        IsPlaying = false;
-        IsWin = isWin;
+        if (!_isPlaying) return;
+        _isPlaying = false;
+        var playerInfo = MonoService<GameData>.Instance.PlayerInfo;
+        if (isWin && Service<GamePlayState>.Instance.ModePlay == ModePlay.Normal && Service<GamePlayState>.Instance.CurrentLevelSelect == playerInfo.CurrentLevel)
+        {
+            playerInfo.CurrentLevel++;
+            playerInfo.SaveData();
+        }
         StopAllCoroutines();
         _player.StopAttack();
         Singleton<EnemyPool>.Instance.Pool.DespawnAll();
@@ -86,6 +81,7 @@ public class GameController : MonoBehaviour
         Singleton<DroneBulletPool>.Instance.Pool.DespawnAll();
         Singleton<ItemPool>.Instance.Pool.DespawnAll();
         EventDispatcher.Dispatch(new GameEvent.OnStopGame());
+        UIManager.Instance.GamePage.HideToBackToPrePage();
     }
 
     private IEnumerator PlayGame()
@@ -116,7 +112,6 @@ public class GameController : MonoBehaviour
     {
         foreach (var wave in level.Waves)
         {
-            CurWaveIndex++;
             EventDispatcher.Dispatch(new GameEvent.OnStartWave
             {
                 modePlay = Service<GamePlayState>.Instance.ModePlay,
@@ -197,10 +192,9 @@ public class GameController : MonoBehaviour
     private void MoveIn(Transform target, WaveData wave, Vector3 slot, int pathId, TweenCallback onArrive)
     {
         var points = new List<Vector3>();
-        var pathManager = Singleton<PathManager>.Instance;
-        if (pathManager && pathId >= 0 && pathId < pathManager.Paths.Count)
+        if (pathId < wave.Paths.Count)
         {
-            points.AddRange(pathManager.Paths[pathId].Positions);
+            points.AddRange(wave.Paths[pathId].Positions);
         }
         if (points.Count == 0)
         {

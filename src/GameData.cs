@@ -30,7 +30,7 @@ public class GameData : MonoService<GameData>
     public HalloweenData HalloweenData;
 
     [Header("Saved")]
-    public BlackMarketSlotData BlackMarketSlotData;
+    [NonSerialized] public BlackMarketSlotData BlackMarketSlotData;
     public VipController VipController = new VipController();
     [NonSerialized] public PlayerInfo PlayerInfo;
     [NonSerialized] public AircraftData CurrentAircraftData;
@@ -57,6 +57,7 @@ public class GameData : MonoService<GameData>
         if (isNewPlayer && CurrentAircraftData.Ships.Count > 0) CurrentAircraftData.Ships[0].Level = 0;
 
         Inventory = Load<Inventory>(Inventory.Key) ?? new Inventory();
+        BlackMarketSlotData = BlackMarketSlotData.LoadData();
 
         DailyChallengeSaver = Load<DailyChallengeSaver>(DailyChallengeSaver.Key) ?? new DailyChallengeSaver();
         DailyChallengeSaver.CheckNewDay(DailyChallengeData);

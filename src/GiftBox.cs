@@ -2,15 +2,12 @@ using Sydelio.Common;
 using UnityEngine;
 
 /// <summary>
-/// A gift box (tag "G") that drifts down; bullets break it, and it then drops its items.
-/// It leaves the pool below the play area.
+/// A gift box (tag "G"): bullets break it, and it then drops its items.
 /// </summary>
 public class GiftBox : MonoBehaviour
 {
     [SerializeField]
     private float _hp = 10;
-    [SerializeField]
-    private float _speed = 1;
     [SerializeField]
     private int _numItem = 2;
 
@@ -25,15 +22,6 @@ public class GiftBox : MonoBehaviour
     private void OnEnable()
     {
         _curHp = _hp;
-    }
-
-    private void Update()
-    {
-        _trans.position += Vector3.down * _speed * Time.deltaTime;
-        if (_trans.position.y < -GameConfig.Instance.BulletMoveRangY)
-        {
-            Singleton<EnemyPool>.Instance.Pool.Despawn(_trans);
-        }
     }
 
     public void OnHitBullet(float dam)

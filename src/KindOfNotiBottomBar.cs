@@ -1,11 +1,9 @@
 /// <summary>
-/// The bottom-bar buttons that carry a notice badge, in the bar's order.
+/// The bottom-bar buttons that carry a notice badge.
 /// </summary>
 public enum KindOfNotiBottomBar
 {
     Mission,
     Achieve,
-    Home,
-    Shop,
-    Storage
+    Home
 }

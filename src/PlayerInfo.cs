@@ -84,7 +84,7 @@ public class PlayerInfo
 
     public bool CheckFuel(int number)
     {
-        return PlayerProfile.IsVip || Fuel >= number;
+        return Fuel >= number;
     }
 
     /// <summary>Spends gold only when there is enough, and tells whether it was spent.</summary>
@@ -111,13 +111,11 @@ public class PlayerInfo
     }
 
     /// <summary>
-    /// Spends fuel only when there is enough; a VIP plays without fuel. Below the maximum the fuel
-    /// countdown runs.
+    /// Spends fuel only when there is enough. Below the maximum the fuel countdown runs.
     /// </summary>
     public bool UseFuel(int number)
     {
         if (!CheckFuel(number)) return false;
-        if (PlayerProfile.IsVip) return true;
         Fuel -= number;
         SaveData();
         GameEvent.OnFuelChanged?.Invoke(Fuel, MaximumFuel);
@@ -212,18 +210,12 @@ public class PlayerInfo
         badge.SetActive(false);
     }
 
-    /// <summary>Records a bought product once, and adds its store price to the amount spent.</summary>
+    /// <summary>Records a bought product once, with its store price added to the amount spent.</summary>
     public void AddBoughtIapPack(string productId)
     {
-        if (!BoughtIapPacks.Contains(productId))
-        {
-            BoughtIapPacks.Add(productId);
-        }
-        if (MonoService<UnityIap>.Instance)
-        {
-            decimal price = MonoService<UnityIap>.Instance.GetLocalPrice(productId, 0, "$", "USD").localizedPrice;
-            AllSpent += (float)price;
-        }
+        if (BoughtIapPacks.Contains(productId)) return;
+        BoughtIapPacks.Add(productId);
+        AllSpent += (float)MonoService<UnityIap>.Instance.GetLocalPrice(productId, 0, "$", "USD").localizedPrice;
         SaveData();
     }
 

@@ -142,7 +142,11 @@ namespace Host
             BuildBottomBar(ui.BottomControler.GetComponentInChildren<BottomOverlayViewer>(true));
             BuildLevelMap(ui.SelectLevelPage);
 
+            // The loading overlay covers the scene's start and is hidden once the scene is up.
+            var loading = AddChild(root, "LoadingPage");
+            loading.AddComponent<LoadingPage>();
             root.SetActive(true);
+            loading.SetActive(false);
         }
 
         /// <summary>

@@ -20,6 +20,12 @@ public class LoadingPage : PageBase
 
     private Action _callBack;
 
+    public override void Awake()
+    {
+        base.Awake();
+        Instance = this;
+    }
+
     public void Loading(Action callBack)
     {
         // Ignores re-entry and any lock held by another UI action, so a second call is dropped,

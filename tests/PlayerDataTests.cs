@@ -117,4 +117,24 @@ public class PlayerDataTests
         Assert.Equal(0, Data.CurrentAircraftData.Ships[0].Level);
         Assert.Equal(2, Data.Inventory.Treasures.Find(t => t.Type == TreasureType.Good).Number);
     }
+
+    [Fact]
+    public void TheCloudBackupRestoresThePlayerAndReleasesTheClickLock()
+    {
+        Player.AddGold(30);
+        Data.CurrentAircraftData.BuyShip(1);
+        UIManager.Instance.SettingPopup.BackupData();
+        EngineLoop.Run(0.5f);
+        Assert.False(UIManager.IsLockClick);
+
+        Player.UseGold(30);
+        Data.CurrentAircraftData.BuyShip(4);
+        UIManager.Instance.SettingPopup.RestoreData();
+        EngineLoop.Run(0.5f);
+
+        Assert.Equal(30, Player.Gold);
+        Assert.Equal(0, Data.CurrentAircraftData.Ships[1].Level);
+        Assert.Equal(-1, Data.CurrentAircraftData.Ships[4].Level);
+        Assert.False(UIManager.IsLockClick);
+    }
 }

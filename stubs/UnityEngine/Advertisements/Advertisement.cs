@@ -5,15 +5,9 @@ namespace UnityEngine.Advertisements
 {
     public static class Advertisement
     {
-        public static bool isInitialized { get; private set; }
-
-        public static void Initialize(string gameId, bool testMode) => isInitialized = true;
-
         public static bool IsReady() => true;
 
         public static bool IsReady(string placementId) => true;
-
-        public static void Show(ShowOptions showOptions) => Show(null, showOptions);
 
         public static void Show(string placementId, ShowOptions showOptions) =>
             showOptions?.resultCallback?.Invoke(ShowResult.Finished);

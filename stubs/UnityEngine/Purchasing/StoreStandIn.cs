@@ -24,9 +24,6 @@ namespace UnityEngine.Purchasing
         internal static Product Listing(ProductDefinition definition) =>
             new Product(definition, new ProductMetadata("$0.01", 0.01m, "USD"), true);
 
-        public void InitiatePurchase(string productId) =>
-            InitiatePurchase(products.WithID(productId) ?? new Product(new ProductDefinition(productId, ProductType.Consumable), null, false));
-
         public void InitiatePurchase(Product product)
         {
             if (product == null || !product.availableToPurchase)

@@ -115,6 +115,7 @@ public class HomePage : PageBase
     {
         AssignActionToButton();
         SetAvatar();
+        StartCoroutine(ShowOrNotPackSale());
     }
     
     void OnRewardVideoChanged(Sydelio.Common.AdsEvent.OnRewardVideoChanged changed)

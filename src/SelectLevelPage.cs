@@ -49,6 +49,10 @@ public class SelectLevelPage : PageBase
         _scroll.eulerAngles = new Vector3(38, 0, 0);
         _btnBack.onClick.RemoveAllListeners();
         _btnBack.onClick.AddListener(HideToBackToPrePage);
+        _btaHalloween.onClick.AddListener(ButtonHalloweenClicked);
+        _btaBossBattle.onClick.AddListener(ButtonBossBattleClicked);
+        _btaEndless.onClick.AddListener(ButtonEndlessClicked);
+        _btaDailyChallenge.onClick.AddListener(ButtonDailyChallengeClicked);
     }
 
     private void OnEnable()
@@ -61,13 +65,7 @@ public class SelectLevelPage : PageBase
         _group.transform.localPosition = new Vector2(0, -_x + 200);
 
         SetSelect(Levels[curentLevel >= Levels.Count ? Levels.Count - 1 : curentLevel], null);
-        
-        // Listeners are added on every enable and never removed here, so each re-enable adds
-        // another handler to these buttons.
-        _btaHalloween.onClick.AddListener(ButtonHalloweenClicked);
-        _btaBossBattle.onClick.AddListener(ButtonBossBattleClicked);
-        _btaEndless.onClick.AddListener(ButtonEndlessClicked);
-        _btaDailyChallenge.onClick.AddListener(ButtonDailyChallengeClicked);
+
 
         OpenBossBattleMode(curentLevel);
     }
@@ -79,6 +77,11 @@ public class SelectLevelPage : PageBase
         bool isOpen = currentPlayerLevel > _levelUnlockBB;
         _btaBossBattle.gameObject.SetActive(isOpen);
         return isOpen;
+    }
+
+    private void Start()
+    {
+        SetupButtonVideo();
     }
 
     private void OnDestroy()

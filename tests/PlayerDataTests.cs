@@ -137,4 +137,30 @@ public class PlayerDataTests
         Assert.Equal(-1, Data.CurrentAircraftData.Ships[4].Level);
         Assert.False(UIManager.IsLockClick);
     }
+
+    [Fact]
+    public void AWatchedVideoPaysTheFreeGoldUntilItsCountdownGivesTheWatchBack()
+    {
+        // The scene's free gold: one watch of 50 gold, back after a minute.
+        var counter = MonoService<CountDownController>.Instance.CountDownFreeGold;
+        counter.MaxCount = 1;
+        counter.MaxTime = 60;
+        counter.Values.Add(50);
+        var page = UIManager.Instance.SelectLevelPage;
+        page.ShowPage();
+        EngineLoop.Run(0.5f);
+
+        page.BtnAddFree();
+        EngineLoop.Run(0.5f);
+        page.BtnAddFree();
+        EngineLoop.Run(0.5f);
+        Assert.Equal(50, Player.Gold);
+        Assert.False(counter.CanWatch);
+
+        EngineLoop.Run(60f);
+        Assert.True(counter.CanWatch);
+        page.BtnAddFree();
+        EngineLoop.Run(0.5f);
+        Assert.Equal(100, Player.Gold);
+    }
 }

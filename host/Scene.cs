@@ -64,17 +64,21 @@ namespace Host
                 root.AddComponent(type);
                 return root;
             }).ToList();
+            // The score label prefab.
+            roots.Select(r => r.GetComponent<ScoreJumpPool>()).First(c => c).scoreSpawnPrefab.AddComponent<ScoreController>();
             // The scene's fuel recovery time: five minutes a fuel.
             roots.Select(r => r.GetComponent<CountDownController>()).First(c => c).CountDownFuel.MaxTime = 300;
             // The player's ships, in the order of the ship list.
             var player = roots.Select(r => r.GetComponentInChildren<PlayerController>(true)).First(c => c);
             foreach (var ship in Ships)
             {
-                // Each ship's bullet prefab: a player bullet flying straight.
+                // Each ship's bullet prefab: a player bullet flying straight, with a collider and a kinematic body.
                 var attack = (PlayerAttack)AddChild(player.gameObject, ship.Name).AddComponent(ship);
                 attack.BulletPrefab.SetActive(false);
                 attack.BulletPrefab.AddComponent<PlayerBullet>();
                 attack.BulletPrefab.AddComponent<BulletMoveDirect>();
+                attack.BulletPrefab.AddComponent<BoxCollider2D>();
+                attack.BulletPrefab.AddComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
             }
             player.GetComponentInChildren<Player5Attack>(true).IsLaser = true;
             // Blank effect prefabs: a hit and a fire effect for each ship, and an enemy explosion.

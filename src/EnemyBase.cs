@@ -47,7 +47,7 @@ public class EnemyBase : MonoBehaviour
         _baseHp = data.Hp;
         Hp = data.Hp;
         CurHp = Hp;
-        if (IsHasHpBar && HpBar) HpBar.ResetProgress();
+        if (IsHasHpBar) HpBar.ResetProgress();
     }
 
     /// <summary>
@@ -72,7 +72,7 @@ public class EnemyBase : MonoBehaviour
 
         CurHp -= dam;
         DampingEffect();
-        if (IsHasHpBar && HpBar) HpBar.SetHpProgress();
+        if (IsHasHpBar) HpBar.SetHpProgress();
         OnEnemyHitDam?.Invoke();
         if (CurHp <= 0)
         {
@@ -102,26 +102,13 @@ public class EnemyBase : MonoBehaviour
     {
         var score = MonoService<GameData>.Instance.EnemiesData.Datas[Index].Score;
         Service<GamePlayState>.Instance.AddInGameScore(score);
-        // The label prefab of a blank scene has no ScoreController.
-        var label = Singleton<ScoreJumpPool>.Instance.SpawnScore();
-        if (label)
-        {
-            label.ShowScore(score, _trans.position);
-        }
+        Singleton<ScoreJumpPool>.Instance.SpawnScore().ShowScore(score, _trans.position);
         SpawnDieEffect();
         Despawn();
     }
 
     protected void Despawn()
     {
-        var pooled = GetComponent<PoolBehaviour>();
-        if (pooled)
-        {
-            pooled.Despawn();
-        }
-        else
-        {
-            gameObject.SetActive(false);
-        }
+        Singleton<EnemyPool>.Instance.Pool.Despawn(_trans);
     }
 }

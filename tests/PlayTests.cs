@@ -32,4 +32,38 @@ public class PlayTests
         Assert.Equal(new[] { "SelectLevelPage" }, Host.Scene.ActivePages());
         Assert.Equal(1, data.PlayerInfo.CurrentLevel);
     }
+
+    [Fact]
+    public void PlayerBulletsDamageAnEnemyThroughItsPartAndItsKillScores()
+    {
+        var prefab = new GameObject("Enemy1");
+        prefab.SetActive(false);
+        prefab.AddComponent<EnemyBase>();
+        var body = new GameObject("Body");
+        body.transform.SetParent(prefab.transform);
+        body.tag = "E";
+        body.AddComponent<BoxCollider2D>();
+        body.AddComponent<EnemyTriggerDam>();
+        var enemy = Singleton<EnemyPool>.Instance.Pool.Spawn(prefab).GetComponent<EnemyBase>();
+        enemy.InitHp(MonoService<GameData>.Instance.EnemiesData.Datas[0]);
+        enemy.transform.position = new Vector3(0, 2);
+        var kills = 0;
+        enemy.AddOnKilledListener(() => kills++);
+        var score = Service<GamePlayState>.Instance.InGameScore;
+
+        var ship = PlayerController.Instance.GetComponentInChildren<PlayerAttack>(true);
+        for (int i = 0; i < 3; i++)
+        {
+            var bullet = Singleton<BulletPool>.Instance.Pool.Spawn(ship.BulletPrefab);
+            bullet.GetComponent<PlayerBullet>().InitBullet(40);
+            bullet.GetComponent<BulletMoveDirect>().SetDirect(Vector2.up, 10);
+            bullet.transform.position = Vector3.zero;
+            EngineLoop.Run(0.4f);
+            Assert.False(bullet.gameObject.activeSelf);
+        }
+
+        Assert.Equal(1, kills);
+        Assert.Equal(score + 10, Service<GamePlayState>.Instance.InGameScore);
+        Assert.False(enemy.gameObject.activeSelf);
+    }
 }

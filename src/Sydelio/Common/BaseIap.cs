@@ -65,10 +65,10 @@ namespace Sydelio.Common
         {
             if (_prices.TryGetValue(productId, out var metadata))
             {
-                return new LocalPrice(metadata.localizedPriceString, metadata.localizedPrice, metadata.isoCurrencyCode,
+                return new LocalPrice(metadata.localizedPriceString, metadata.localizedPrice,
                     LocalPrice.SymbolOf(metadata.localizedPriceString, defaultSymbol[0]));
             }
-            return new LocalPrice(defaultSymbol + " " + defaultPrice.ToString("###,##0.##"), defaultPrice, defaultIsoCode, defaultSymbol[0]);
+            return new LocalPrice(defaultSymbol + " " + defaultPrice.ToString("###,##0.##"), defaultPrice, defaultSymbol[0]);
         }
 
         /// <summary>
@@ -132,17 +132,15 @@ namespace Sydelio.Common
     /// </summary>
     public class LocalPrice
     {
-        public LocalPrice(string localizedPriceString, decimal localizedPrice, string isoCurrencyCode, char symbol)
+        public LocalPrice(string localizedPriceString, decimal localizedPrice, char symbol)
         {
             this.localizedPriceString = localizedPriceString;
             this.localizedPrice = localizedPrice;
-            this.isoCurrencyCode = isoCurrencyCode;
             this.symbol = symbol;
         }
 
         public string localizedPriceString { get; }
         public decimal localizedPrice { get; }
-        public string isoCurrencyCode { get; }
         public char symbol { get; }
 
         // The first character of the price string that is not part of the number.

@@ -18,16 +18,14 @@ namespace UnityEngine.Purchasing
 
     public class ProductMetadata
     {
-        internal ProductMetadata(string priceString, decimal price, string currencyCode)
+        internal ProductMetadata(string priceString, decimal price)
         {
             localizedPriceString = priceString;
             localizedPrice = price;
-            isoCurrencyCode = currencyCode;
         }
 
         public string localizedPriceString { get; }
         public decimal localizedPrice { get; }
-        public string isoCurrencyCode { get; }
     }
 
     public class Product

@@ -22,7 +22,7 @@ namespace UnityEngine.Purchasing
 
         // Every listed product is on sale at one cent, as in Unity's editor store.
         internal static Product Listing(ProductDefinition definition) =>
-            new Product(definition, new ProductMetadata("$0.01", 0.01m, "USD"), true);
+            new Product(definition, new ProductMetadata("$0.01", 0.01m), true);
 
         public void InitiatePurchase(Product product)
         {

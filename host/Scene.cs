@@ -64,15 +64,21 @@ namespace Host
                 root.AddComponent(type);
                 return root;
             }).ToList();
-            // The score label prefab.
-            roots.Select(r => r.GetComponent<ScoreJumpPool>()).First(c => c).scoreSpawnPrefab.AddComponent<ScoreController>();
-            // The scene's fuel recovery time: five minutes a fuel.
-            roots.Select(r => r.GetComponent<CountDownController>()).First(c => c).CountDownFuel.MaxTime = 300;
-            // The player's ships, in the order of the ship list.
-            var player = roots.Select(r => r.GetComponentInChildren<PlayerController>(true)).First(c => c);
+            T Root<T>() where T : Component => roots.Select(r => r.GetComponentInChildren<T>(true)).First(c => c);
+
+            // What the scene's objects hold before they wake: the score label prefab, the fuel
+            // recovery time (five minutes a fuel), blank card frames for one to five stars.
+            Root<ScoreJumpPool>().scoreSpawnPrefab.AddComponent<ScoreController>();
+            Root<CountDownController>().CountDownFuel.MaxTime = 300;
+            var config = Root<DataConfig>();
+            config.BoundCards = config.BoundIconCards = config.BoundRewardIconCards =
+                Enumerable.Range(0, 5).Select(_ => (Sprite)Activator.CreateInstance(typeof(Sprite), true)).ToArray();
+
+            // The player's ships, in the order of the ship list, each with its bullet prefab: a
+            // player bullet flying straight, with a collider and a kinematic body.
+            var player = Root<PlayerController>();
             foreach (var ship in Ships)
             {
-                // Each ship's bullet prefab: a player bullet flying straight, with a collider and a kinematic body.
                 var attack = (PlayerAttack)AddChild(player.gameObject, ship.Name).AddComponent(ship);
                 attack.BulletPrefab.SetActive(false);
                 attack.BulletPrefab.AddComponent<PlayerBullet>();
@@ -81,16 +87,13 @@ namespace Host
                 attack.BulletPrefab.AddComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
             }
             player.GetComponentInChildren<Player5Attack>(true).IsLaser = true;
+
             // Blank effect prefabs: a hit and a fire effect for each ship, and an enemy explosion.
-            var gameConfig = roots.Select(r => r.GetComponent<GameConfig>()).First(c => c);
+            var gameConfig = Root<GameConfig>();
             gameConfig.PlayerBulletHitEffects = BlankPrefabs(gameConfig.gameObject, "HitEffect", Ships.Length);
             gameConfig.PlayerFireEffects = BlankPrefabs(gameConfig.gameObject, "FireEffect", Ships.Length);
             gameConfig.EnemyDieEffects = BlankPrefabs(gameConfig.gameObject, "DieEffect", 1);
             roots.ForEach(r => r.SetActive(true));
-            // Blank card frames, for one to five stars.
-            var config = UnityEngine.Object.FindObjectOfType<DataConfig>();
-            config.BoundCards = config.BoundIconCards = config.BoundRewardIconCards =
-                Enumerable.Range(0, 5).Select(_ => (Sprite)Activator.CreateInstance(typeof(Sprite), true)).ToArray();
             BuildMenus();
             EngineLoop.Frame(1f / 60f);
         }

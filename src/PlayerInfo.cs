@@ -82,11 +82,6 @@ public class PlayerInfo
         return Gem >= number;
     }
 
-    public bool CheckFuel(int number)
-    {
-        return Fuel >= number;
-    }
-
     /// <summary>Spends gold only when there is enough, and tells whether it was spent.</summary>
     public bool UseGold(int number)
     {
@@ -115,7 +110,7 @@ public class PlayerInfo
     /// </summary>
     public bool UseFuel(int number)
     {
-        if (!CheckFuel(number)) return false;
+        if (Fuel < number) return false;
         Fuel -= number;
         SaveData();
         GameEvent.OnFuelChanged?.Invoke(Fuel, MaximumFuel);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using Sydelio.Common;
 using UnityEngine;
 
@@ -134,14 +135,7 @@ public class GameData : MonoService<GameData>
     /// <summary>Ships whose unlock level the player reached since the last check, as (name, icon).</summary>
     public List<(string, Sprite)> CheckShipUnlock()
     {
-        var result = new List<(string, Sprite)>();
-        foreach (var ship in ShipsUpgradeData.Ships)
-        {
-            if (ship.LevelUnlock > PlayerInfo.ShipUnlockChecked && ship.LevelUnlock <= PlayerInfo.CurrentLevel)
-            {
-                result.Add((ship.Name, ship.Icon));
-            }
-        }
+        var result = NewUnlocks(ShipsUpgradeData.Ships.Select(ship => (ship.LevelUnlock, ship.Name, ship.Icon)), PlayerInfo.ShipUnlockChecked);
         PlayerInfo.ShipUnlockChecked = PlayerInfo.CurrentLevel;
         PlayerInfo.SaveData();
         return result;
@@ -150,17 +144,16 @@ public class GameData : MonoService<GameData>
     /// <summary>Drones whose unlock level the player reached since the last check, as (name, icon).</summary>
     public List<(string, Sprite)> CheckDroneUnlock()
     {
-        var result = new List<(string, Sprite)>();
-        foreach (var drone in DronesUpgradeData.Drones)
-        {
-            if (drone.LevelUnlock > PlayerInfo.DroneUnlockChecked && drone.LevelUnlock <= PlayerInfo.CurrentLevel)
-            {
-                result.Add((drone.Name, drone.Icon));
-            }
-        }
+        var result = NewUnlocks(DronesUpgradeData.Drones.Select(drone => (drone.LevelUnlock, drone.Name, drone.Icon)), PlayerInfo.DroneUnlockChecked);
         PlayerInfo.DroneUnlockChecked = PlayerInfo.CurrentLevel;
         PlayerInfo.SaveData();
         return result;
+    }
+
+    private List<(string, Sprite)> NewUnlocks(IEnumerable<(int LevelUnlock, string Name, Sprite Icon)> aircraft, int checkedLevel)
+    {
+        return aircraft.Where(a => a.LevelUnlock > checkedLevel && a.LevelUnlock <= PlayerInfo.CurrentLevel)
+            .Select(a => (a.Name, a.Icon)).ToList();
     }
 
     /// <summary>

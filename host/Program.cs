@@ -60,6 +60,7 @@ namespace Host
                     Debug.LogException(e);
                 }
                 EngineLoop.Run(0.1f);
+                if (quit) break;
                 PrintPages();
             }
             Console.WriteLine("bye");

@@ -3,6 +3,7 @@ using Sydelio.Common;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 
 namespace Host
@@ -66,10 +67,20 @@ namespace Host
             }).ToList();
             T Root<T>() where T : Component => roots.Select(r => r.GetComponentInChildren<T>(true)).First(c => c);
 
-            // What the scene's objects hold before they wake: the score label prefab, the fuel
-            // recovery time (five minutes a fuel), blank card frames for one to five stars.
+            // What the scene's objects hold before they wake: the score label prefab, the timers
+            // (fuel comes back every five minutes, also while the game is closed; the market
+            // resets every six hours, or by a video once in half an hour; free gold, gems and fuel
+            // by one video each, given back after a minute or ten), blank card frames for one to
+            // five stars.
             Root<ScoreJumpPool>().scoreSpawnPrefab.AddComponent<ScoreController>();
-            Root<CountDownController>().CountDownFuel.MaxTime = 300;
+            var timers = Root<CountDownController>();
+            timers.CountDownFuel.MaxTime = 300;
+            timers.CountDownFuel.IsContinue = true;
+            timers.CountDownResetMarket.MaxTime = 6 * 3600;
+            timers.CountDownResetMarketByAds.MaxTime = 1800;
+            FreeByVideo(timers.CountDownFreeGold, 60, 50);
+            FreeByVideo(timers.CountDownFreeGem, 600, 5);
+            FreeByVideo(timers.CountDownFreeFuel, 600, 1);
             var config = Root<DataConfig>();
             config.BoundCards = config.BoundIconCards = config.BoundRewardIconCards =
                 Enumerable.Range(0, 5).Select(_ => (Sprite)Activator.CreateInstance(typeof(Sprite), true)).ToArray();
@@ -129,10 +140,24 @@ namespace Host
             home.NotifiSpin.SetActive(false);
             home.NotifiTreasure.SetActive(false);
             home.ExitPanel.SetActive(false);
+            Regroup(home.ExitPanel, "_btaExitGame", "_btaDontExitGame");
             home.VipPopup.gameObject.SetActive(false);
             home.transform.Find("_btaBlackPanel").gameObject.SetActive(false);
-            home.transform.Find("_packController").gameObject.SetActive(false);
             home.transform.Find("_btaProfile").gameObject.AddComponent<Image>();
+            AddButton(home.gameObject, "ButtonShop", home.ButtonShopClicked);
+            AddButton(home.gameObject, "ButtonTreasure", home.OpenTreasure);
+            Regroup(AddChild(home.MainPanel.gameObject, "Drone"), "DroneIcons", "DroneShadow");
+
+            // The sale strip: its four packs, in PackType order, before its other children.
+            var packs = home.transform.Find("_packController").gameObject;
+            packs.SetActive(false);
+            foreach (PackType type in Enum.GetValues(typeof(PackType)))
+            {
+                var pack = AddChild(packs, type.ToString());
+                pack.AddComponent<ButtonAnimation>();
+                SetField(pack.AddComponent<PackBtn>(), "_type", type);
+                pack.transform.SetSiblingIndex((int)type);
+            }
             // Blank skeleton art for each ship and drone of the data.
             var data = UnityEngine.Object.FindObjectOfType<GameData>();
             home.MainPanel.ShipSkins = home.MainPanel.ShipAniData = BlankArt(data.ShipsUpgradeData.Ships.Count);
@@ -143,6 +168,19 @@ namespace Host
             SetField(top, "_lsShip", data.PackData.ShipSalePacks.Select(p => AddChild(top.gameObject, p.PackName)).ToList());
             foreach (var _ in data.PackData.ShipSalePacks) ui.PackPopup.PackDecors.Add(new PackPopup.PackDecor());
 
+            var setting = ui.SettingPopup.gameObject;
+            AddButton(setting, "Backup", ui.SettingPopup.BackupData);
+            AddButton(setting, "Restore", ui.SettingPopup.RestoreData);
+            AddChild(setting, "Sensitive").AddComponent<Slider>().gameObject.AddComponent<SensitiveScript>();
+
+            // The top bar's gold, gems and fuel, with the fuel's countdown.
+            foreach (DataType type in Enum.GetValues(typeof(DataType)))
+                SetField(AddChild(ui.TopBarController.gameObject, type.ToString()).AddComponent<DataShow>(), "_type", type);
+            ui.TopBarController.GetComponentInChildren<DataShow>(true).CountDown.AddComponent<FuelCountDownShow>();
+
+            var announce = ui.Announce.RewardAnnounce.transform;
+            Regroup(announce.Find("_rewardGroup").gameObject, "_txtMain", "_txtDescription", "_imgMain", "_txtNumber", "_txtInfor", "_btnClose");
+            Regroup(announce.Find("_notEnoughGroup").gameObject, "_txtNotEnough", "_btnGetMore", "_btnCancel");
             ui.Announce.RewardAnnounce.gameObject.SetActive(false);
             ui.Announce.transform.Find("_getRewardBossBattlePopUp").gameObject.SetActive(false);
 
@@ -202,6 +240,8 @@ namespace Host
                 page.Levels.Add(item);
             }
 
+            page.transform.Find("ButtonVideo").gameObject.AddComponent<ButtonAnimation>().onClick.AddListener(page.BtnAddFree);
+
             var mark = page.GetComponentInChildren<LevelSelectMark>(true);
             mark.NormalGroup.AddComponent<Animator>();
             mark.BossGroup.SetActive(false);
@@ -217,6 +257,14 @@ namespace Host
             }).ToArray();
         }
 
+        /// <summary>Free currency by video: one watch paying the amount, given back after the time.</summary>
+        private static void FreeByVideo(LocalCountDownForCurrency timer, int maxTime, int value)
+        {
+            timer.MaxCount = 1;
+            timer.MaxTime = maxTime;
+            timer.Values.Add(value);
+        }
+
         private static Spine.Unity.SkeletonDataAsset[] BlankArt(int count)
         {
             return Enumerable.Range(0, count).Select(_ => ScriptableObject.CreateInstance<Spine.Unity.SkeletonDataAsset>()).ToArray();
@@ -226,6 +274,18 @@ namespace Host
         private static void SetField(object target, string name, object value)
         {
             target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
+        }
+
+        /// <summary>A button whose click the scene binds to a handler of the game.</summary>
+        private static void AddButton(GameObject parent, string name, UnityAction onClick)
+        {
+            AddChild(parent, name).AddComponent<ButtonAnimation>().onClick.AddListener(onClick);
+        }
+
+        /// <summary>Moves the group's named siblings under it, as the scene nests them.</summary>
+        private static void Regroup(GameObject group, params string[] names)
+        {
+            foreach (var name in names) group.transform.parent.Find(name).SetParent(group.transform, false);
         }
 
         private static GameObject AddChild(GameObject parent, string name)

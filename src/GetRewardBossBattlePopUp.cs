@@ -21,8 +21,8 @@ public class GetRewardBossBattlePopUp : MonoBehaviour
     private void ShowRewardBossBattlePopup(GiftWonModeInfo giftWonModeInfo, UnityEngine.Events.UnityAction showPopupResult)
     {
         this.gameObject.SetActive(true);
-        // A new listener is added on every call and none is removed, so each show adds another
-        // claim handler to the button.
+        // The claim pays only the prize shown now.
+        _btnClaim.onClick.RemoveAllListeners();
         _btnClaim.onClick.AddListener((() => { RecievedGift(giftWonModeInfo); this.gameObject.SetActive(false); showPopupResult.Invoke(); }));
         int kindOfBoss = giftWonModeInfo.kindOfGift;
         int giftCount = giftWonModeInfo.giftCount;

@@ -15,14 +15,13 @@ public class Loadding : MonoBehaviour
     private Text loading;
 
     /// <summary>
-    /// Hide runs before the child lookups, so the overlay starts hidden; GetComponentInChildren
-    /// still finds children on an inactive object.
+    /// The children are looked up while the object is still active, then the overlay starts hidden.
     /// </summary>
     private void Awake()
     {
-        Hide();
         bg = gameObject.transform.GetComponentInChildren<Image>();
         loading = gameObject.transform.GetComponentInChildren<Text>();
+        Hide();
     }
 
     public void Hide()

@@ -202,7 +202,6 @@ public class LocalCountDown : MonoBehaviour
             return;
         }
 
-        Done = false;
         TimeCount = TimeSpan.FromSeconds(countTime - passTime.TotalSeconds);
         if (TimeCount.TotalSeconds > MaxTime) TimeCount = TimeSpan.FromSeconds(MaxTime);
     }

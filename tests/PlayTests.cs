@@ -4,6 +4,7 @@ using Sydelio;
 using Sydelio.Common;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.UI;
 using Xunit;
 
 public class PlayTests
@@ -27,10 +28,12 @@ public class PlayTests
         Assert.Equal(new[] { "GamePage" }, Host.Scene.ActivePages());
         Assert.Equal(2, PlayerController.Instance.CurPlayer.PlayerIndex);
 
-        // The level has no waves, so it is won once the attack starts.
+        // The level has no waves, so it is won once the attack starts; the map announces the ship
+        // that level 1 unlocks.
         EngineLoop.Run(3f);
-        Assert.Equal(new[] { "SelectLevelPage" }, Host.Scene.ActivePages());
+        Assert.Equal(new[] { "SelectLevelPage", "Announce" }, Host.Scene.ActivePages());
         Assert.Equal(1, data.PlayerInfo.CurrentLevel);
+        Assert.Equal("Ship 2", GameObject.Find("UIManager/Announce/RewardAnnounce/_rewardGroup/_txtMain").GetComponent<Text>().text);
     }
 
     [Fact]

@@ -5,6 +5,7 @@ using Sydelio.Common;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.Purchasing;
+using UnityEngine.UI;
 using Xunit;
 
 public class PlayerDataTests
@@ -119,48 +120,63 @@ public class PlayerDataTests
     }
 
     [Fact]
-    public void TheCloudBackupRestoresThePlayerAndReleasesTheClickLock()
+    public void TheSettingsButtonsBackUpAndRestoreTheCloudSaveAndTheSliderSetsTheSensitivity()
     {
+        UIManager.Instance.SettingPopup.ShowPage();
         Player.AddGold(30);
         Data.CurrentAircraftData.BuyShip(1);
-        UIManager.Instance.SettingPopup.BackupData();
+        MenuTests.Click("UIManager/SettingPopup/Backup");
         EngineLoop.Run(0.5f);
         Assert.False(UIManager.IsLockClick);
 
         Player.UseGold(30);
         Data.CurrentAircraftData.BuyShip(4);
-        UIManager.Instance.SettingPopup.RestoreData();
+        MenuTests.Click("UIManager/SettingPopup/Restore");
         EngineLoop.Run(0.5f);
 
         Assert.Equal(30, Player.Gold);
         Assert.Equal(0, Data.CurrentAircraftData.Ships[1].Level);
         Assert.Equal(-1, Data.CurrentAircraftData.Ships[4].Level);
         Assert.False(UIManager.IsLockClick);
+
+        // The slider spans sensitivities 1 to 2 over its width of 100.
+        GameObject.Find("UIManager/SettingPopup/Sensitive").GetComponent<Slider>().OnDrag(new PointerEventData(null) { delta = new Vector2(50, 0) });
+        Assert.Equal(1.5f, GameConfig.Sensitive);
     }
 
     [Fact]
-    public void AWatchedVideoPaysTheFreeGoldUntilItsCountdownGivesTheWatchBack()
+    public void TheMapsVideoButtonPaysTheFreeGoldUntilItsCountdownGivesTheWatchBack()
     {
-        // The scene's free gold: one watch of 50 gold, back after a minute.
         var counter = MonoService<CountDownController>.Instance.CountDownFreeGold;
-        counter.MaxCount = 1;
-        counter.MaxTime = 60;
-        counter.Values.Add(50);
-        var page = UIManager.Instance.SelectLevelPage;
-        page.ShowPage();
+        UIManager.Instance.SelectLevelPage.ShowPage();
         EngineLoop.Run(0.5f);
 
-        page.BtnAddFree();
-        EngineLoop.Run(0.5f);
-        page.BtnAddFree();
+        MenuTests.Click("UIManager/SelectLevelPage/ButtonVideo");
         EngineLoop.Run(0.5f);
         Assert.Equal(50, Player.Gold);
         Assert.False(counter.CanWatch);
+        Assert.Null(GameObject.Find("UIManager/SelectLevelPage/ButtonVideo"));
 
-        EngineLoop.Run(60f);
+        EngineLoop.Run(61f);
         Assert.True(counter.CanWatch);
-        page.BtnAddFree();
+        MenuTests.Click("UIManager/SelectLevelPage/ButtonVideo");
         EngineLoop.Run(0.5f);
         Assert.Equal(100, Player.Gold);
+    }
+
+    [Fact]
+    public void FuelComesBackForTheTimeTheGameWasClosed()
+    {
+        Player.UseFuel(3);
+        Application.Quit();
+        EngineLoop.Frame(1f / 60f);
+        // The game stays closed for eleven minutes.
+        var closed = DateTime.Parse(PlayerPrefs.GetString("CountDownFuell"));
+        PlayerPrefs.SetString("CountDownFuell", closed.AddMinutes(-11).ToString());
+
+        Host.Scene.Build();
+
+        Assert.Equal(4, Player.Fuel);
+        Assert.False(MonoService<CountDownController>.Instance.CountDownFuel.Done);
     }
 }

@@ -23,7 +23,10 @@ namespace UnityEngine
         // A setting: the machine is taken as online unless the host or a test says otherwise.
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
-        public static void Quit() => quitting?.Invoke();
+        // The engine loop quits at the end of the frame.
+        public static void Quit() => EngineLoop.QuitRequested = true;
+
+        internal static void RaiseQuitting() => quitting?.Invoke();
 
         public static void OpenURL(string url) => Log("OpenURL " + url, LogType.Log);
 

@@ -2,9 +2,11 @@
 // drive it one frame at a time; it sends the messages, runs coroutines and tweens, and destroys.
 using System;
 using System.Collections;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 
 namespace UnityEngine
 {
@@ -14,7 +16,9 @@ namespace UnityEngine
         private static readonly List<Coroutine> Coroutines = new List<Coroutine>();
         private static readonly List<(Object obj, float time)> Doomed = new List<(Object, float)>();
         private static readonly Dictionary<(Type, string, int), MethodInfo> Methods = new Dictionary<(Type, string, int), MethodInfo>();
+        private static readonly LoopContext Context = new LoopContext();
         private static float _fixedAccumulator;
+        internal static bool QuitRequested;
 
         // The steps that the physics and DOTween stand-ins hook into the frame, and what they drop on Reset.
         internal static Action PhysicsStep;
@@ -24,6 +28,7 @@ namespace UnityEngine
         /// <summary>Runs one frame with the given unscaled delta time.</summary>
         public static void Frame(float deltaTime)
         {
+            SynchronizationContext.SetSynchronizationContext(Context);
             Time.Advance(deltaTime);
             RunStarts();
             _fixedAccumulator += Time.deltaTime;
@@ -38,6 +43,7 @@ namespace UnityEngine
             }
             RunStarts();
             SendAll("Update");
+            Context.RunPosted();
             Resume(Phase.Update);
             TweenStep?.Invoke();
             SendAll("LateUpdate");
@@ -47,6 +53,22 @@ namespace UnityEngine
                 Doomed.Remove(doomed);
                 Object.DestroyImmediate(doomed.obj);
             }
+            if (QuitRequested) Quit();
+        }
+
+        // As the player quits at the end of the frame: OnApplicationQuit, the quitting event, then
+        // every object is destroyed (OnDisable, OnDestroy).
+        private static void Quit()
+        {
+            QuitRequested = false;
+            Broadcast("OnApplicationQuit");
+            Application.RaiseQuitting();
+            DestroyRoots();
+        }
+
+        private static void DestroyRoots()
+        {
+            foreach (var go in GameObject.All.Where(g => g.transform.parent == null).ToList()) go.DestroyNow();
         }
 
         /// <summary>Runs the loop for the given number of seconds at 60 frames a second.</summary>
@@ -58,8 +80,9 @@ namespace UnityEngine
         /// <summary>Destroys every object and starts time again from zero, as a new start of the program.</summary>
         public static void Reset()
         {
-            foreach (var go in GameObject.All.Where(g => g.transform.parent == null).ToList()) go.DestroyNow();
+            DestroyRoots();
             GameObject.All.Clear();
+            QuitRequested = false;
             Behaviours.Clear();
             Coroutines.Clear();
             Doomed.Clear();
@@ -215,6 +238,30 @@ namespace UnityEngine
             Fixed,
             Update,
             EndOfFrame
+        }
+
+        // Unity's synchronization context: the continuations of the game's awaits, and the exceptions
+        // of its async void methods, run on the loop after Update; an exception is logged.
+        private sealed class LoopContext : SynchronizationContext
+        {
+            private readonly ConcurrentQueue<(SendOrPostCallback, object)> _posted = new ConcurrentQueue<(SendOrPostCallback, object)>();
+
+            public override void Post(SendOrPostCallback d, object state) => _posted.Enqueue((d, state));
+
+            internal void RunPosted()
+            {
+                for (int n = _posted.Count; n > 0 && _posted.TryDequeue(out var posted); n--)
+                {
+                    try
+                    {
+                        posted.Item1(posted.Item2);
+                    }
+                    catch (Exception e)
+                    {
+                        Debug.LogException(e);
+                    }
+                }
+            }
         }
     }
 }

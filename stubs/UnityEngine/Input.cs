@@ -7,6 +7,9 @@ namespace UnityEngine
     {
         private static readonly Dictionary<KeyCode, int> DownFrames = new Dictionary<KeyCode, int>();
 
+        // A new start of the program counts frames from zero again, with no key pressed.
+        static Input() => EngineLoop.Resetting += DownFrames.Clear;
+
         public static bool GetKeyDown(KeyCode key) => DownFrames.TryGetValue(key, out var frame) && frame == Time.frameCount;
 
         // The host's, not Unity's: presses the key so that GetKeyDown(key) is true during the next frame only.

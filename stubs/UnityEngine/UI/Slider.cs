@@ -1,10 +1,12 @@
-// Stand-in for UnityEngine.UI.Slider: a value kept between minValue and maxValue; a change invokes onValueChanged.
+// Stand-in for UnityEngine.UI.Slider: a value kept between minValue and maxValue; a change invokes onValueChanged;
+// a drag moves the value by the share of the slider's width that the pointer moved.
 using System;
 using UnityEngine.Events;
+using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    public class Slider : Selectable
+    public class Slider : Selectable, IDragHandler
     {
         [Serializable]
         public class SliderEvent : UnityEvent<float>
@@ -43,6 +45,12 @@ namespace UnityEngine.UI
         {
             get => _value;
             set => Set(value);
+        }
+
+        public void OnDrag(PointerEventData eventData)
+        {
+            if (!isActiveAndEnabled || !interactable) return;
+            Set(_value + eventData.delta.x / ((RectTransform)transform).rect.width * (_maxValue - _minValue));
         }
 
         private void Set(float input)

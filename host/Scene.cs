@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Sydelio.Common;
 using System.Linq;
 using System.Reflection;
@@ -13,6 +14,9 @@ namespace Host
     /// </summary>
     public static class Scene
     {
+        private const int PlayerLayer = 8;
+        private const int EnemyBulletLayer = 9;
+
         private static readonly Type[] Roots =
         {
             typeof(DataConfig),
@@ -27,6 +31,8 @@ namespace Host
             typeof(PathManager),
             typeof(Sydelio.HalloweenModeController),
             typeof(GameController),
+            typeof(StatusController),
+            typeof(BackgroundInGameController),
             typeof(BackButtonController),
             typeof(BulletPool),
             typeof(DroneBulletPool),
@@ -99,11 +105,27 @@ namespace Host
             }
             player.GetComponentInChildren<Player5Attack>(true).IsLaser = true;
 
-            // Blank effect prefabs: a hit and a fire effect for each ship, and an enemy explosion.
+            // The player's ship can be hit: tag "P", a collider and a body, on the layer that enemy
+            // bullets touch (the project's layer collision matrix: they touch nothing else).
+            player.tag = "P";
+            player.gameObject.layer = PlayerLayer;
+            player.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(0.6f, 0.6f);
+            player.gameObject.AddComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
+            for (int layer = 0; layer < 32; layer++)
+                if (layer != PlayerLayer) Physics2D.IgnoreLayerCollision(EnemyBulletLayer, layer);
+
+            // Blank effect prefabs that go back to their pool: a hit and a fire effect for each
+            // ship, four enemy explosions, and the wave warning.
             var gameConfig = Root<GameConfig>();
             gameConfig.PlayerBulletHitEffects = BlankPrefabs(gameConfig.gameObject, "HitEffect", Ships.Length);
             gameConfig.PlayerFireEffects = BlankPrefabs(gameConfig.gameObject, "FireEffect", Ships.Length);
-            gameConfig.EnemyDieEffects = BlankPrefabs(gameConfig.gameObject, "DieEffect", 1);
+            gameConfig.EnemyDieEffects = BlankPrefabs(gameConfig.gameObject, "DieEffect", 4);
+            var warning = Root<EffectPool>().transform.Find("warningWavePrefab").gameObject;
+            warning.SetActive(false);
+            warning.AddComponent<AutoDestroyEffect>();
+
+            BuildPlayParts(Root<EnemyPool>(), Root<ItemPool>(), Root<StatusController>(), Root<BackgroundInGameController>());
+            BuildPrefabs();
             roots.ForEach(r => r.SetActive(true));
             BuildMenus();
             EngineLoop.Frame(1f / 60f);
@@ -253,8 +275,168 @@ namespace Host
             {
                 var prefab = AddChild(parent, name + i);
                 prefab.SetActive(false);
+                prefab.AddComponent<AutoDestroyEffect>();
                 return prefab;
             }).ToArray();
+        }
+
+        /// <summary>
+        /// The play parts of the scene: the rocks (rows 2 to 4 of EnemiesData) and the gift box of
+        /// the enemy pool, the item pool's item and Halloween item, the status banner with its
+        /// animations, and the backgrounds (one for levels 1 to 6, and the boss battle's and the
+        /// other modes'), each a scrolling layer.
+        /// </summary>
+        private static void BuildPlayParts(EnemyPool enemyPool, ItemPool itemPool, StatusController status, BackgroundInGameController backgrounds)
+        {
+            var rocks = new[] { "smallRock", "normalRock", "bigRock" };
+            for (int i = 0; i < rocks.Length; i++)
+            {
+                var rock = AddChild(enemyPool.gameObject, rocks[i]);
+                rock.SetActive(false);
+                rock.tag = "R";
+                rock.AddComponent<BoxCollider2D>();
+                rock.AddComponent<EnemyBase>().Index = 2 + i;
+                SetField(enemyPool, rocks[i], new[] { rock });
+            }
+            var giftBox = enemyPool.transform.Find("giftBoxPrefab").gameObject;
+            giftBox.SetActive(false);
+            giftBox.tag = "G";
+            giftBox.AddComponent<BoxCollider2D>();
+            giftBox.AddComponent<GiftBox>();
+
+            var item = itemPool.transform.Find("itemPrefab").gameObject;
+            var halloweenItem = itemPool.transform.Find("halloweenItemPrefab").gameObject;
+            item.SetActive(false);
+            halloweenItem.SetActive(false);
+            item.tag = halloweenItem.tag = "I";
+            item.AddComponent<ItemBase>();
+            halloweenItem.AddComponent<Rigidbody2D>();
+            halloweenItem.AddComponent<HalloweenItem>();
+
+            status._aniNames = new List<string> { "Great", "Excellent" };
+            status._warningBoss = "Warning";
+
+            GameObject Background(string name)
+            {
+                var background = new GameObject(name);
+                background.SetActive(false);
+                var layer = AddChild(background, "Layer");
+                layer.AddComponent<SpriteRenderer>();
+                SetField(background.AddComponent<BackgroundIngame>(), "_layers", new List<BackgroundScroll> { layer.AddComponent<BackgroundScroll>() });
+                SetField(background.GetComponent<BackgroundIngame>(), "_layerInfors", new List<BackgroundInfo> { new BackgroundInfo { Speed = 0.08f } });
+                Resources.Hold(background);
+                return background;
+            }
+            SetField(backgrounds, "_allBg", new[] { Background("Background1") });
+            SetField(backgrounds, "_bbBg", Background("BossBattleBackground"));
+            SetField(backgrounds, "_originBg", Background("Background"));
+        }
+
+        /// <summary>
+        /// The game's prefab assets in Resources, made once a run of the program as assets outlive
+        /// the scene: the enemies by id (EnemiesData rows 0 and 1) and the bosses in the boss list
+        /// order (rows 5 to 9), with their parts, guns, shield and lasers, and their bullets.
+        /// </summary>
+        private static void BuildPrefabs()
+        {
+            if (Resources.Load<GameObject>("Prefabs/Enemies/Enemy1")) return;
+            var enemies = new[] { typeof(EnemyBase), typeof(Enemy6) };
+            for (int i = 0; i < enemies.Length; i++)
+            {
+                var enemy = new GameObject("Enemy" + (i + 1));
+                enemy.SetActive(false);
+                ((EnemyBase)enemy.AddComponent(enemies[i])).Index = i;
+                Part(enemy, "Body", 0.8f);
+                Resources.Hold(enemy, "Prefabs/Enemies/" + enemy.name);
+            }
+
+            // Each boss and its bullets: the fields that hold them and their movers.
+            var bosses = new (Type boss, (string field, Type mover)[] bullets)[]
+            {
+                (typeof(Boss1), new[] { ("_bulletPrefab", typeof(EnemyBulletMoveDirect)) }),
+                (typeof(Boss10), new[] { ("_bulletAttack1", typeof(EnemyHomeMissing)), ("_bulletAttack2", typeof(EnemyBulletMoveDirect)), ("_bulletAttack3", typeof(EnemyBulletMoveDirect)) }),
+                (typeof(Boss11), new[] { ("_bulletPrefab", typeof(EnemyBulletMoveDirect)) }),
+                (typeof(Boss12), new[] { ("_target", typeof(EnemyBulletMoveDirect)), ("_normal", typeof(EnemyBulletMoveDirect)), ("_skill", typeof(EnemyBulletMoveDirect)) }),
+                (typeof(Boss13), new[] { ("_ballBullet", typeof(BossZone12Bullet)), ("_candyBullet", typeof(BossZone12Bullet)), ("_giftBullet", typeof(BossZone12Bullet)) }),
+            };
+            for (int i = 0; i < bosses.Length; i++)
+            {
+                var root = new GameObject(bosses[i].boss.Name);
+                root.SetActive(false);
+                root.tag = "B";
+                root.AddComponent<BossBase>().Index = 5 + i;
+                var boss = (Boss)root.AddComponent(bosses[i].boss);
+                foreach (var (field, mover) in bosses[i].bullets)
+                {
+                    var value = boss.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(boss);
+                    EnemyBullet(value is Transform t ? t.gameObject : (GameObject)value, mover);
+                }
+                if (boss is Boss11)
+                {
+                    // Its parts come off: two levels below the root, each with a body.
+                    var part = Part(AddChild(root, "Parts"), "Part", 2f, typeof(Boss11TriggerDamage));
+                    part.AddComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
+                }
+                else
+                {
+                    Part(root, "Body", 2f);
+                }
+                var parts = root.GetComponent<BossBase>().Part;
+                if (boss is Boss12 boss12)
+                {
+                    root.AddComponent<Boss12Event>();
+                    foreach (var laser in root.GetComponentsInChildren<LaserScript>(true))
+                        SetField(laser, "_layerMask", (LayerMask)(1 << PlayerLayer));
+                }
+                if (boss is Boss13 boss13)
+                {
+                    SetField(boss13, "_balls", BlankSprites(3));
+                    SetField(boss13, "_gifts", BlankSprites(3));
+                    boss13.Shield.tag = "Shield";
+                    boss13.Shield.gameObject.AddComponent<CircleCollider2D>();
+                    // Its guns, beside the shield, are the parts of its shield phase.
+                    var guns = root.GetComponentsInChildren<Boss13Gun>(true);
+                    for (int g = 0; g < guns.Length; g++)
+                    {
+                        guns[g].transform.localPosition = new Vector3(g == 0 ? 1.5f : -1.5f, 0);
+                        parts.Add(Part(guns[g].gameObject, "Body", 0.8f).GetComponent<EnemyTriggerDam>());
+                    }
+                    foreach (var ball in root.GetComponentsInChildren<BossZone12Bullet>(true))
+                    {
+                        ball.gameObject.AddComponent<SpriteRenderer>();
+                        ball.BlowEffect.gameObject.AddComponent<CircleCollider2D>();
+                        ball.BlowEffect.gameObject.AddComponent<BossZone12Explosion>();
+                        EnemyBullet(ball.BlowEffect.gameObject, null);
+                    }
+                }
+                Resources.Hold(root, "Prefabs/Bosses/" + root.name);
+            }
+        }
+
+        /// <summary>A collider part of an enemy (tag "E") that hands its hits to the enemy.</summary>
+        private static GameObject Part(GameObject enemy, string name, float size, Type type = null)
+        {
+            var part = AddChild(enemy, name);
+            part.tag = "E";
+            part.AddComponent<BoxCollider2D>().size = new Vector2(size, size);
+            part.AddComponent(type ?? typeof(EnemyTriggerDam));
+            return part;
+        }
+
+        /// <summary>An enemy bullet template (hidden): EnemyBullet, its mover, a collider and a body.</summary>
+        private static void EnemyBullet(GameObject bullet, Type mover)
+        {
+            bullet.SetActive(false);
+            bullet.layer = EnemyBulletLayer;
+            bullet.AddComponent<EnemyBullet>();
+            if (mover != null) bullet.AddComponent(mover);
+            bullet.AddComponent<CircleCollider2D>().radius = 0.1f;
+            bullet.AddComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
+        }
+
+        private static Sprite[] BlankSprites(int count)
+        {
+            return Enumerable.Range(0, count).Select(_ => (Sprite)Activator.CreateInstance(typeof(Sprite), true)).ToArray();
         }
 
         /// <summary>Free currency by video: one watch paying the amount, given back after the time.</summary>

@@ -53,9 +53,13 @@ public class BossBase : EnemyBase
         return closest;
     }
 
+    /// <summary>
+    /// The boss stops attacking; its killed listeners (the Boss's death) run after this.
+    /// </summary>
     protected override void OnKilled()
     {
         NoDam = true;
+        GetComponent<Boss>().StopAllCoroutines();
         StartCoroutine(DespawnLater());
     }
 

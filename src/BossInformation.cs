@@ -1,3 +1,29 @@
+using System.Linq;
+using UnityEngine;
+
+/// <summary>
+/// The tuning of the bosses that take it, each entry keyed by the boss's id in the boss list.
+/// </summary>
+[CreateAssetMenu(fileName = "BossInformation", menuName = "Datas/BossInformation")]
+public class BossInformation : ScriptableObject
+{
+    public Boss1Data Boss1Data = new Boss1Data();
+
+    public Boss10Data Boss10Data = new Boss10Data();
+
+    public Boss11Data Boss11Data = new Boss11Data();
+
+    public Boss13Data Boss13Data = new Boss13Data();
+
+    /// <summary>
+    /// The entry whose Key is the id, or null for a boss that has no tuning.
+    /// </summary>
+    public BossDataBase GetById(int id)
+    {
+        return new BossDataBase[] { Boss1Data, Boss10Data, Boss11Data, Boss13Data }.FirstOrDefault(data => data.Key == id);
+    }
+}
+
 /// <summary>
 /// Not marked Serializable, so its fields are serialized only through the derived Boss*Data
 /// classes, which are.

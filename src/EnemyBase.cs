@@ -6,8 +6,8 @@ using UnityEngine;
 
 /// <summary>
 /// The health of an enemy (its row in EnemiesData is Index). Damage is ignored while NoDam. When
-/// the health runs out the killed listeners run once and are cleared, the enemy scores, shows its
-/// die effect and leaves the pool.
+/// the health runs out the enemy scores, shows its die effect and leaves the pool, then the killed
+/// listeners run once and are cleared.
 /// </summary>
 public class EnemyBase : MonoBehaviour
 {
@@ -78,8 +78,8 @@ public class EnemyBase : MonoBehaviour
         {
             var killed = _onKilled;
             _onKilled = null;
-            killed?.Invoke();
             OnKilled();
+            killed?.Invoke();
         }
     }
 

@@ -50,6 +50,8 @@ public class GameController : MonoBehaviour
         var playerInfo = MonoService<GameData>.Instance.PlayerInfo;
         state.CurPlayerIndex = ship != -2 ? ship : playerInfo.IndexShip;
         state.CurDroneIndex = drone != -2 ? drone : playerInfo.IndexDrone;
+        state.InGameScore = 0;
+        LogEvent.LogLevelPlay(state.ModePlay, state.CurrentLevelSelect + 1, state.CurPlayerIndex, state.CurDroneIndex, item);
 
         StopAllCoroutines();
         _isPlaying = true;
@@ -67,6 +69,7 @@ public class GameController : MonoBehaviour
     {
         if (!_isPlaying) return;
         _isPlaying = false;
+        LogEvent.FinishLevel(Service<GamePlayState>.Instance.ModePlay, Service<GamePlayState>.Instance.CurrentLevelSelect + 1, isWin);
         var playerInfo = MonoService<GameData>.Instance.PlayerInfo;
         if (isWin && Service<GamePlayState>.Instance.ModePlay == ModePlay.Normal && Service<GamePlayState>.Instance.CurrentLevelSelect == playerInfo.CurrentLevel)
         {
@@ -159,6 +162,7 @@ public class GameController : MonoBehaviour
                 {
                     enemy = Singleton<EnemyPool>.Instance.SpawnBoss(cell.EnemyId);
                     var boss = enemy.GetComponent<Boss>();
+                    boss.AssignBossData(MonoService<GameData>.Instance.BossInformation.GetById(cell.EnemyId));
                     // Boss.OnEnable already set the health from EnemiesData.
                     boss.BossWave = wave;
                     ScaleHp(boss.EnemyBase, wave.Hp);

@@ -29,6 +29,7 @@ public class GameData : MonoService<GameData>
     public PacksItemData PacksItemData;
     public DailyChallengeData DailyChallengeData;
     public HalloweenData HalloweenData;
+    public BossInformation BossInformation;
 
     [Header("Saved")]
     [NonSerialized] public BlackMarketSlotData BlackMarketSlotData;

@@ -147,8 +147,8 @@ public class LogEvent
 
     public static void BuyAircraft(int indexAircraft, EquipmentType type, int toLevel) {
         // The index is 0-based and written 1-based, e.g. index 2 upgraded to level 3 gives
-        // "D3_Lvl3" for a ship.
-        string aircraftPre = (type == EquipmentType.Ship) ? "D" : "S";
+        // "S3_Lvl3" for a ship.
+        string aircraftPre = (type == EquipmentType.Ship) ? PrefixShip : PrefixDrone;
         Events.BuyItem(aircraftPre + (indexAircraft + 1) + "_Lvl" + toLevel, Events.Category.Ship);
     }
 

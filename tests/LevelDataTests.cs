@@ -48,7 +48,7 @@ public class LevelDataTests
 
         var all = service.LoadAllLevelData();
 
-        Assert.Equal(2, all.Count);
+        Assert.Equal(6, all.Count);
         Assert.Equal("Level 01", all[0].name);
         Assert.Same(cached, all[1]);
     }

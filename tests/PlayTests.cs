@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Sydelio;
 using Sydelio.Common;
 using UnityEngine;
@@ -9,64 +11,176 @@ using Xunit;
 
 public class PlayTests
 {
+    private static PlayerInfo Player => MonoService<GameData>.Instance.PlayerInfo;
+    private static int Score => Service<GamePlayState>.Instance.InGameScore;
+
     public PlayTests()
     {
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "spaceshooter-tests", Guid.NewGuid().ToString());
         Host.Scene.Build();
     }
 
-    [Fact]
-    public void ALevelFromTheMapIsPlayedWithTheEquippedShipAndAWinOpensTheNextLevel()
+    /// <summary>Plays a level from the map, as a player who has passed the levels before it.</summary>
+    private static void PlayFromTheMap(int level)
     {
-        var data = MonoService<GameData>.Instance;
-        data.CurrentAircraftData.BuyShip(2, true);
-        UIManager.Instance.HomePage._btaStartGame.OnPointerClick(new PointerEventData(null));
-        EngineLoop.Run(0.5f);
-        GameObject.Find("UIManager/SelectLevelPage/Scroll/Map/Level 1/Button").GetComponent<ButtonAnimation>().OnPointerClick(new PointerEventData(null));
-        EngineLoop.Run(0.5f);
+        Player.CurrentLevel = level - 1;
+        Player.SaveData();
+        Host.Scene.Build();
+        MenuTests.Click("UIManager/HomePage/_btaStartGame");
+        // The map announces what the passed levels unlocked; the player closes each notice.
+        while (GameObject.Find("UIManager/Announce")) MenuTests.Click("UIManager/Announce/RewardAnnounce/_rewardGroup/_btnClose");
+        MenuTests.Click("UIManager/SelectLevelPage/Scroll/Map/Level " + level + "/Button");
+    }
 
+    private static EnemyBase[] Enemies() => UnityEngine.Object.FindObjectsOfType<EnemyBase>();
+
+    private static IEnumerable<PoolBehaviour> Spawned(Pools pool, GameObject prefab) => pool.GetPoolContainer(prefab).GetSpawnedEnumerable();
+
+    [Fact]
+    public void ALevelsWavesComeAlongTheirPathsAndTheShipsBulletsKillThemUntilTheLevelIsWon()
+    {
+        PlayFromTheMap(1);
         Assert.Equal(new[] { "GamePage" }, Host.Scene.ActivePages());
-        Assert.Equal(2, PlayerController.Instance.CurPlayer.PlayerIndex);
 
-        // The level has no waves, so it is won once the attack starts; the map announces the ship
-        // that level 1 unlocks.
-        EngineLoop.Run(3f);
-        Assert.Equal(new[] { "SelectLevelPage", "Announce" }, Host.Scene.ActivePages());
-        Assert.Equal(1, data.PlayerInfo.CurrentLevel);
-        Assert.Equal("Ship 2", GameObject.Find("UIManager/Announce/RewardAnnounce/_rewardGroup/_txtMain").GetComponent<Text>().text);
+        // Two seconds after the start the first wave comes in along its paths, from both sides.
+        EngineLoop.Run(1.8f);
+        Assert.Equal(new[] { -1f, 1f }, Enemies().Select(e => Mathf.Sign(e.transform.position.x)).OrderBy(x => x));
+        Assert.All(Enemies(), e => Assert.True(e.transform.position.y > 6));
+
+        EngineLoop.Run(1.2f);
+        Assert.Equal(10, Score);
+        var dieEffects = Spawned(Singleton<EffectPool>.Instance.Pool, GameConfig.Instance.EnemyDieEffects[0]).ToList();
+        Assert.Single(dieEffects);
+        EngineLoop.Run(1.1f);
+        Assert.False(dieEffects[0].gameObject.activeSelf);
+        Assert.Equal(20, Score);
+
+        // The second wave ignores the bullets that hit it until its enemies reach their slots.
+        EngineLoop.Run(2.4f);
+        Assert.Equal(3, Enemies().Length);
+        Assert.All(Enemies(), e => Assert.True(e.NoDam && e.CurHp == e.Hp));
+        Assert.Contains(Enemies(), e => e.transform.position.y < 3.5f);
+        EngineLoop.Run(1.2f);
+        Assert.Contains(Enemies(), e => !e.NoDam && e.CurHp < e.Hp);
+
+        EngineLoop.Run(5f);
+        Assert.Equal(10 + 10 + 3 * 15, Score);
+        Assert.Equal("SelectLevelPage", Host.Scene.ActivePages()[0]);
+        Assert.Equal(1, Player.CurrentLevel);
     }
 
     [Fact]
-    public void PlayerBulletsDamageAnEnemyThroughItsPartAndItsKillScores()
+    public void TheBossLevelWarnsThenItsTunedBossFiresTakesHitsOnItsPartAndDiesAndTheLevelIsWon()
     {
-        var prefab = new GameObject("Enemy1");
-        prefab.SetActive(false);
-        prefab.AddComponent<EnemyBase>();
-        var body = new GameObject("Body");
-        body.transform.SetParent(prefab.transform);
-        body.tag = "E";
-        body.AddComponent<BoxCollider2D>();
-        body.AddComponent<EnemyTriggerDam>();
-        var enemy = Singleton<EnemyPool>.Instance.Pool.Spawn(prefab).GetComponent<EnemyBase>();
-        enemy.InitHp(MonoService<GameData>.Instance.EnemiesData.Datas[0]);
-        enemy.transform.position = new Vector3(0, 2);
-        var kills = 0;
-        enemy.AddOnKilledListener(() => kills++);
-        var score = Service<GamePlayState>.Instance.InGameScore;
+        PlayFromTheMap(6);
+        var effects = Singleton<EffectPool>.Instance;
+        EngineLoop.Run(5.2f);
+        var warning = Spawned(effects.Pool, effects.transform.Find("warningWavePrefab").gameObject).Single();
+        EngineLoop.Run(1.3f);
+        Assert.False(warning.gameObject.activeSelf);
+        Assert.Equal("Warning", StatusController.Instance.GetComponentInChildren<Spine.Unity.SkeletonAnimation>().AnimationName);
+        var boss = Enemies().Single().GetComponent<Boss1>();
+        Assert.True(boss.EnemyBase.NoDam);
 
-        var ship = PlayerController.Instance.GetComponentInChildren<PlayerAttack>(true);
-        for (int i = 0; i < 3; i++)
+        // It comes in, then fires its tuned aimed pairs: three pairs, 0.3 s apart.
+        EngineLoop.Run(2f);
+        Assert.False(boss.EnemyBase.NoDam);
+        var bullets = UnityEngine.Object.FindObjectsOfType<EnemyBullet>();
+        Assert.Equal(6, bullets.Length);
+        var from = bullets[0].transform.position;
+        EngineLoop.Frame(0.1f);
+        Assert.True(bullets[0].transform.position.y < from.y);
+        Assert.InRange(boss.EnemyBase.CurHp, 1, 99);
+
+        // Below 60 HP it drops two items; then it dies.
+        EngineLoop.Run(1.5f);
+        Assert.Equal(2, UnityEngine.Object.FindObjectsOfType<ItemBase>().Length);
+        Assert.Equal(20 + 500, Score);
+        Assert.Empty(UnityEngine.Object.FindObjectsOfType<EnemyBullet>());
+        Assert.NotEmpty(Spawned(Singleton<EffectPool>.Instance.Pool, GameConfig.Instance.EnemyDieEffects[2]));
+        Assert.NotEmpty(Spawned(Singleton<EffectPool>.Instance.Pool, GameConfig.Instance.EnemyDieEffects[3]));
+
+        EngineLoop.Run(6f);
+        Assert.Equal("SelectLevelPage", Host.Scene.ActivePages()[0]);
+        Assert.Equal(6, Player.CurrentLevel);
+    }
+
+    [Fact]
+    public void EachBossOfTheListComesInTunedFiresTakesHitsOnItsPartsAndDies()
+    {
+        var pool = Singleton<EnemyPool>.Instance;
+        // Boss12 and Boss13 shoot on their animations' events, which blank art never raises, but
+        // Boss13's guns lob their area balls.
+        for (int id = 0; id < 5; id++)
         {
-            var bullet = Singleton<BulletPool>.Instance.Pool.Spawn(ship.BulletPrefab);
-            bullet.GetComponent<PlayerBullet>().InitBullet(40);
-            bullet.GetComponent<BulletMoveDirect>().SetDirect(Vector2.up, 10);
-            bullet.transform.position = Vector3.zero;
-            EngineLoop.Run(0.4f);
-            Assert.False(bullet.gameObject.activeSelf);
-        }
+            var boss = pool.SpawnBoss(id).GetComponent<Boss>();
+            boss.AssignBossData(MonoService<GameData>.Instance.BossInformation.GetById(id));
+            boss.transform.position = new Vector3(0, 3);
+            EngineLoop.Frame(0.02f);
+            boss.StartAttack();
+            EngineLoop.Run(1f);
+            Assert.Equal(id != 3, UnityEngine.Object.FindObjectsOfType<EnemyBullet>().Length > 0);
 
-        Assert.Equal(1, kills);
-        Assert.Equal(score + 10, Service<GamePlayState>.Instance.InGameScore);
-        Assert.False(enemy.gameObject.activeSelf);
+            var score = Score;
+            foreach (var part in boss.GetComponentsInChildren<EnemyTriggerDam>().Where(p => p.EnemyBase == boss.EnemyBase))
+                part.TakeDamage(1000);
+            Assert.Equal(score + MonoService<GameData>.Instance.EnemiesData.Datas[5 + id].Score, Score);
+            EngineLoop.Run(3f);
+            Assert.False(boss.gameObject.activeSelf);
+        }
+    }
+
+    [Fact]
+    public void AShipHitByABossBulletWithNoLifeLeftLosesTheLevelAndTheMapComesBack()
+    {
+        PlayFromTheMap(6);
+        EngineLoop.Run(6.5f);
+        // The ship moves off the boss's line, so the boss lives and its aimed bullets come.
+        PlayerController.Instance.GetComponent<PlayerMovement>().OnDrag(new PointerEventData(null) { delta = new Vector2(400, 0) });
+        EngineLoop.Run(6f);
+
+        Assert.False(PlayerController.Instance.IsAlive);
+        Assert.Equal("SelectLevelPage", Host.Scene.ActivePages()[0]);
+        Assert.Equal(5, Player.CurrentLevel);
+    }
+
+    [Fact]
+    public void ALevelStartAndItsEndAreLoggedWithTheLevelModeShipAndDrone()
+    {
+        var events = new List<string>();
+        Application.LogCallback onLog = (message, stack, type) => { if (message.StartsWith("Analytics event")) events.Add(message); };
+        Application.logMessageReceived += onLog;
+        try
+        {
+            MonoService<GameData>.Instance.CurrentAircraftData.BuyShip(1, true);
+            MonoService<GameData>.Instance.CurrentAircraftData.BuyDrone(2);
+            Player.IndexDrone = 2;
+            PlayFromTheMap(1);
+            EngineLoop.Run(15f);
+        }
+        finally
+        {
+            Application.logMessageReceived -= onLog;
+        }
+        Assert.Equal(new[]
+        {
+            "Analytics event level_start(level_name=Norm1, mode=Normal_Mode)",
+            "Analytics event use_item(item_name=S1, item_category=ship)",
+            "Analytics event use_item(item_name=D2, item_category=drone)",
+            "Analytics event level_complete(level_name=Norm1, mode=Normal_Mode)",
+        }, events);
+    }
+
+    [Fact]
+    public void TheLevelsBackgroundScrollsDuringPlay()
+    {
+        PlayFromTheMap(1);
+        var layer = UnityEngine.Object.FindObjectOfType<BackgroundScroll>();
+        var material = layer.GetComponent<SpriteRenderer>().material;
+        EngineLoop.Run(3f);
+        var offset = material.GetTextureOffset("_MainTex").y;
+        EngineLoop.Run(1f);
+        Assert.True(offset > 0);
+        Assert.True(material.GetTextureOffset("_MainTex").y > offset);
     }
 }

@@ -9,6 +9,14 @@ namespace UnityEngine
     public static class Physics2D
     {
         private static List<(Collider2D a, Collider2D b)> _contacts = new List<(Collider2D, Collider2D)>();
+        // The layer collision matrix of the project settings: the pairs of layers that never touch.
+        private static readonly HashSet<(int, int)> Ignored = new HashSet<(int, int)>();
+
+        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+        {
+            if (ignore) Ignored.Add((Math.Min(layer1, layer2), Math.Max(layer1, layer2)));
+            else Ignored.Remove((Math.Min(layer1, layer2), Math.Max(layer1, layer2)));
+        }
 
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask) =>
             Cast(origin, Vector2.zero, direction, distance, layerMask).FirstOrDefault();
@@ -116,6 +124,8 @@ namespace UnityEngine
                     var a = shapes[i];
                     var b = shapes[j];
                     if ((a.body == null && b.body == null) || ReferenceEquals(a.body, b.body)) continue;
+                    int la = a.collider.gameObject.layer, lb = b.collider.gameObject.layer;
+                    if (Ignored.Contains((Math.Min(la, lb), Math.Max(la, lb)))) continue;
                     if (BoxDistance(b.center - a.center, a.half + b.half) < a.radius + b.radius) now.Add((a.collider, b.collider));
                 }
             }

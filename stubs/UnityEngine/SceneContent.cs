@@ -54,13 +54,14 @@ namespace UnityEngine
             if (typeof(Component).IsAssignableFrom(type))
             {
                 if (owner == null || type == typeof(Component) || type == typeof(Behaviour) || type == typeof(MonoBehaviour)) return null;
+                // A Transform field names a point or part of its own: every object has a Transform.
+                if (type == typeof(Transform)) return Child(owner, name).transform;
                 for (var t = owner.transform; t != null; t = t.parent)
                 {
                     var existing = t.gameObject.GetComponent(type);
                     if (existing != null) return existing;
                 }
-                var child = Child(owner, name);
-                return typeof(Transform) == type ? child.transform : child.AddComponent(type);
+                return Child(owner, name).AddComponent(type);
             }
             if (typeof(ScriptableObject).IsAssignableFrom(type))
             {

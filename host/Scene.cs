@@ -16,6 +16,8 @@ namespace Host
     {
         private const int PlayerLayer = 8;
         private const int EnemyBulletLayer = 9;
+        private const int EnemyLayer = 10;
+        private const int PlayerBulletLayer = 11;
 
         private static readonly Type[] Roots =
         {
@@ -91,28 +93,64 @@ namespace Host
             config.BoundCards = config.BoundIconCards = config.BoundRewardIconCards =
                 Enumerable.Range(0, 5).Select(_ => (Sprite)Activator.CreateInstance(typeof(Sprite), true)).ToArray();
 
-            // The player's ships, in the order of the ship list, each with its bullet prefab: a
-            // player bullet flying straight, with a collider and a kinematic body.
+            // The player's ships, first among its children and in the order of the ship list, each
+            // with its bullet prefab (ship 4's a rocket) and blank hit effects; ship 5's beam sets
+            // (one, two and three beams), ship 6's bullet sprite and ship 8's special bullet.
             var player = Root<PlayerController>();
-            foreach (var ship in Ships)
+            for (int i = 0; i < Ships.Length; i++)
             {
-                var attack = (PlayerAttack)AddChild(player.gameObject, ship.Name).AddComponent(ship);
-                attack.BulletPrefab.SetActive(false);
-                attack.BulletPrefab.AddComponent<PlayerBullet>();
-                attack.BulletPrefab.AddComponent<BulletMoveDirect>();
-                attack.BulletPrefab.AddComponent<BoxCollider2D>();
-                attack.BulletPrefab.AddComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
+                var attack = (PlayerAttack)AddChild(player.gameObject, Ships[i].Name).AddComponent(Ships[i]);
+                attack.transform.SetSiblingIndex(i);
+                PlayerBullet(attack.BulletPrefab, typeof(PlayerBullet));
+                foreach (var effect in new[] { "_hitParticle", "_effectLaser" })
+                    if (attack.transform.Find(effect)) BlankEffect(attack.transform.Find(effect).gameObject);
+                if (attack is Player1Attack || attack is Player5Attack) SetField(attack, "_layerEnemy", (LayerMask)(1 << EnemyLayer));
             }
-            player.GetComponentInChildren<Player5Attack>(true).IsLaser = true;
+            player.GetComponentInChildren<Player4Attack>(true).BulletPrefab.AddComponent<PlayerRocket>();
+            var laserShip = player.GetComponentInChildren<Player5Attack>(true);
+            laserShip.IsLaser = true;
+            foreach (var (set, beams) in new[] { ("_oneLaser", 1), ("_twoLaser", 2), ("_superLaser", 3) })
+                for (int b = 0; b < beams; b++)
+                {
+                    var beam = AddChild(laserShip.transform.Find(set).gameObject, "Beam" + b);
+                    beam.transform.localPosition = new Vector3((b - (beams - 1) / 2f) * 0.4f, 0);
+                    beam.AddComponent<LineRenderer>();
+                }
+            SetField(player.GetComponentInChildren<Player6Attack>(true), "_Bullets", BlankSprites(1));
+            var special = (GameObject)typeof(Player8Attack).GetField("_specialBullet", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(player.GetComponentInChildren<Player8Attack>(true));
+            PlayerBullet(special, typeof(Player8SpecialBullet));
+            special.AddComponent<SpriteRenderer>();
+            AddChild(special, "Glow");
 
             // The player's ship can be hit: tag "P", a collider and a body, on the layer that enemy
-            // bullets touch (the project's layer collision matrix: they touch nothing else).
+            // bullets touch (the project's layer collision matrix: they touch nothing else, and the
+            // player's and drones' bullets touch neither the ship nor each other). It picks up
+            // items near it, and its drone anchor lags behind its moves.
             player.tag = "P";
             player.gameObject.layer = PlayerLayer;
             player.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(0.6f, 0.6f);
             player.gameObject.AddComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
             for (int layer = 0; layer < 32; layer++)
                 if (layer != PlayerLayer) Physics2D.IgnoreLayerCollision(EnemyBulletLayer, layer);
+            Physics2D.IgnoreLayerCollision(PlayerBulletLayer, PlayerLayer);
+            Physics2D.IgnoreLayerCollision(PlayerBulletLayer, PlayerBulletLayer);
+            player.gameObject.AddComponent<ItemCheckRegion>();
+            player.DronePosition.gameObject.AddComponent<DronePositionMovement>();
+
+            // The drones, in the order of the drone list, under their controller, which follows the
+            // player; drones 3 and 6 fire bullets (a homing rocket, a straight shot), drone 2 a laser.
+            var drones = AddChild(player.gameObject, "DroneController");
+            drones.AddComponent<DroneMovement>();
+            drones.AddComponent<DroneController>();
+            var droneTypes = new[] { typeof(DroneAttack), typeof(Drone2Attack), typeof(Drone3Attack), typeof(Drone4Attack), typeof(Drone5Attack), typeof(Drone6Attack) };
+            foreach (var type in droneTypes)
+            {
+                var drone = AddChild(drones, type.Name).AddComponent(type);
+                var bullet = type.GetField("_bulletPrefab", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(drone);
+                if (bullet != null) DroneBullet((GameObject)bullet, drone is Drone3Attack ? typeof(DroneRocketBullet) : typeof(DroneBulletMoveDirect));
+                if (drone is Drone2Attack) SetField(drone, "_layerMask", (LayerMask)(1 << EnemyLayer));
+                if (drone is Drone6Attack) SetField(drone, "deltaRange", 0.3f);
+            }
 
             // Blank effect prefabs that go back to their pool: a hit and a fire effect for each
             // ship, four enemy explosions, and the wave warning.
@@ -274,15 +312,14 @@ namespace Host
             return Enumerable.Range(0, count).Select(i =>
             {
                 var prefab = AddChild(parent, name + i);
-                prefab.SetActive(false);
-                prefab.AddComponent<AutoDestroyEffect>();
+                BlankEffect(prefab);
                 return prefab;
             }).ToArray();
         }
 
         /// <summary>
         /// The play parts of the scene: the rocks (rows 2 to 4 of EnemiesData) and the gift box of
-        /// the enemy pool, the item pool's item and Halloween item, the status banner with its
+        /// the enemy pool, the item pool's item (falling) and Halloween item, the status banner with its
         /// animations, and the backgrounds (one for levels 1 to 6, and the boss battle's and the
         /// other modes'), each a scrolling layer.
         /// </summary>
@@ -294,6 +331,7 @@ namespace Host
                 var rock = AddChild(enemyPool.gameObject, rocks[i]);
                 rock.SetActive(false);
                 rock.tag = "R";
+                rock.layer = EnemyLayer;
                 rock.AddComponent<BoxCollider2D>();
                 rock.AddComponent<EnemyBase>().Index = 2 + i;
                 SetField(enemyPool, rocks[i], new[] { rock });
@@ -301,6 +339,7 @@ namespace Host
             var giftBox = enemyPool.transform.Find("giftBoxPrefab").gameObject;
             giftBox.SetActive(false);
             giftBox.tag = "G";
+            giftBox.layer = EnemyLayer;
             giftBox.AddComponent<BoxCollider2D>();
             giftBox.AddComponent<GiftBox>();
 
@@ -309,7 +348,7 @@ namespace Host
             item.SetActive(false);
             halloweenItem.SetActive(false);
             item.tag = halloweenItem.tag = "I";
-            item.AddComponent<ItemBase>();
+            SetField(item.AddComponent<ItemBase>(), "_moveDirect", Vector3.down * 1.5f);
             halloweenItem.AddComponent<Rigidbody2D>();
             halloweenItem.AddComponent<HalloweenItem>();
 
@@ -413,11 +452,43 @@ namespace Host
             }
         }
 
+        /// <summary>A player bullet template (hidden): its bullet class, a straight mover, a collider and a body.</summary>
+        private static void PlayerBullet(GameObject bullet, Type type)
+        {
+            bullet.SetActive(false);
+            bullet.layer = PlayerBulletLayer;
+            bullet.AddComponent(type);
+            bullet.AddComponent<BulletMoveDirect>();
+            bullet.AddComponent<BoxCollider2D>();
+            bullet.AddComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
+        }
+
+        /// <summary>A drone bullet template (hidden): a sprite, a collider, a body, DroneBullet with its hit effect, and its mover.</summary>
+        private static void DroneBullet(GameObject bullet, Type mover)
+        {
+            bullet.SetActive(false);
+            bullet.layer = PlayerBulletLayer;
+            bullet.AddComponent<SpriteRenderer>();
+            bullet.AddComponent<BoxCollider2D>();
+            bullet.AddComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
+            BlankEffect(bullet.AddComponent<DroneBullet>().HitEnemyEffect);
+            bullet.AddComponent(mover);
+        }
+
+        /// <summary>A blank effect prefab (hidden) that goes back to its pool.</summary>
+        private static void BlankEffect(GameObject effect)
+        {
+            effect.SetActive(false);
+            effect.AddComponent<AutoDestroyEffect>();
+        }
+
         /// <summary>A collider part of an enemy (tag "E") that hands its hits to the enemy.</summary>
         private static GameObject Part(GameObject enemy, string name, float size, Type type = null)
         {
             var part = AddChild(enemy, name);
+            part.transform.SetSiblingIndex(0);
             part.tag = "E";
+            part.layer = EnemyLayer;
             part.AddComponent<BoxCollider2D>().size = new Vector2(size, size);
             part.AddComponent(type ?? typeof(EnemyTriggerDam));
             return part;

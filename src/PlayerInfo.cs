@@ -106,23 +106,6 @@ public class PlayerInfo
     }
 
     /// <summary>
-    /// Spends fuel only when there is enough. Below the maximum the fuel countdown runs.
-    /// </summary>
-    public bool UseFuel(int number)
-    {
-        if (Fuel < number) return false;
-        Fuel -= number;
-        SaveData();
-        GameEvent.OnFuelChanged?.Invoke(Fuel, MaximumFuel);
-        var countDown = GetFuelCountDown();
-        if (Fuel < MaximumFuel && countDown && countDown.Done)
-        {
-            countDown.StartCountDown();
-        }
-        return true;
-    }
-
-    /// <summary>
     /// The fuel countdown's OnComplete: one fuel back, and the next countdown while still below the
     /// maximum.
     /// </summary>

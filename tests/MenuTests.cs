@@ -86,16 +86,22 @@ public class MenuTests
     [Fact]
     public void TheTopBarFollowsTheGoldGemsAndFuel()
     {
+        // A saved player one fuel short: the fuel countdown runs.
+        Player.Fuel = 4;
+        Player.SaveData();
+        Host.Scene.Build();
         Player.AddGold(120);
         Player.AddGem(7);
-        Player.UseFuel(1);
         EngineLoop.Run(1.1f);
 
-        string Shown(string path) => GameObject.Find("UIManager/TopBarController/" + path).GetComponent<Text>().text;
+        string Shown(string path) => GameObject.Find("UIManager/TopBarController/" + path)?.GetComponent<Text>().text;
         Assert.Equal("120", Shown("Coin/TextShow"));
         Assert.Equal("7", Shown("Gem/TextShow"));
         Assert.Equal("4/5", Shown("Fuel/TextShow"));
         Assert.Equal("4:58", Shown("Fuel/CountDown/TimeShow"));
+        Player.AddFuel(1);
+        Assert.Equal("5/5", Shown("Fuel/TextShow"));
+        Assert.Null(Shown("Fuel/CountDown/TimeShow"));
     }
 
     [Fact]

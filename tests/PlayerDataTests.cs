@@ -24,11 +24,8 @@ public class PlayerDataTests
     {
         var golds = new List<int>();
         var gems = new List<int>();
-        var fuels = new List<(int, int)>();
-        Action<int, int> onFuel = (fuel, max) => fuels.Add((fuel, max));
         GameEvent.OnGoldChanged += golds.Add;
         GameEvent.OnGemChanged += gems.Add;
-        GameEvent.OnFuelChanged += onFuel;
         try
         {
             Player.AddGold(100);
@@ -37,19 +34,15 @@ public class PlayerDataTests
             Player.AddGem(10);
             Assert.False(Player.UseGem(11));
             Assert.True(Player.UseGem(10));
-            Assert.True(Player.UseFuel(PlayerInfo.MaximumFuel));
-            Assert.False(Player.UseFuel(1));
         }
         finally
         {
             GameEvent.OnGoldChanged -= golds.Add;
             GameEvent.OnGemChanged -= gems.Add;
-            GameEvent.OnFuelChanged -= onFuel;
         }
         Assert.Equal(new[] { 100, 60 }, golds);
         Assert.Equal(new[] { 10, 0 }, gems);
-        Assert.Equal(new[] { (0, PlayerInfo.MaximumFuel) }, fuels);
-        Assert.Equal((60, 0, 0), (Player.Gold, Player.Gem, Player.Fuel));
+        Assert.Equal((60, 0), (Player.Gold, Player.Gem));
     }
 
     [Fact]
@@ -88,32 +81,32 @@ public class PlayerDataTests
     }
 
     [Fact]
-    public void FuelComesBackWhenTheFuelCountdownCompletes()
+    public void ASavedPlayerShortOfFuelGetsOneBackEachTimeTheFuelCountdownCompletes()
     {
+        // The fuel countdown starts with the game; two seconds of it are left.
+        Player.Fuel = PlayerInfo.MaximumFuel - 2;
+        Player.SaveData();
+        Host.Scene.Build();
         var countDown = MonoService<CountDownController>.Instance.CountDownFuel;
-        countDown.MaxTime = 3;
-        Player.UseFuel(2);
-        Assert.False(countDown.Done);
+        countDown.TimeCount = TimeSpan.FromSeconds(2);
 
         EngineLoop.Run(2.5f);
         Assert.Equal(PlayerInfo.MaximumFuel - 1, Player.Fuel);
-        EngineLoop.Run(2f);
-        Assert.Equal(PlayerInfo.MaximumFuel, Player.Fuel);
-        Assert.True(countDown.Done);
+        Assert.False(countDown.Done);
+        Assert.InRange(countDown.TimeCount.TotalSeconds, 298, 300);
     }
 
     [Fact]
     public void TheSavedPlayerSurvivesARestart()
     {
         Player.AddGold(70);
-        Player.UseFuel(1);
         Data.CurrentAircraftData.BuyDrone(1);
         Data.Inventory.AddTreasure(TreasureType.Good, 2);
         Data.SaveInventory();
 
         Host.Scene.Build();
 
-        Assert.Equal((70, PlayerInfo.MaximumFuel - 1), (Player.Gold, Player.Fuel));
+        Assert.Equal(70, Player.Gold);
         Assert.Equal(0, Data.CurrentAircraftData.Drones[1].Level);
         Assert.Equal(0, Data.CurrentAircraftData.Ships[0].Level);
         Assert.Equal(2, Data.Inventory.Treasures.Find(t => t.Type == TreasureType.Good).Number);
@@ -167,7 +160,10 @@ public class PlayerDataTests
     [Fact]
     public void FuelComesBackForTheTimeTheGameWasClosed()
     {
-        Player.UseFuel(3);
+        // A saved player with two fuel: the fuel countdown starts with the game.
+        Player.Fuel = 2;
+        Player.SaveData();
+        Host.Scene.Build();
         Application.Quit();
         EngineLoop.Frame(1f / 60f);
         // The game stays closed for eleven minutes.

@@ -143,7 +143,6 @@ namespace Host
             Regroup(home.ExitPanel, "_btaExitGame", "_btaDontExitGame");
             home.VipPopup.gameObject.SetActive(false);
             home.transform.Find("_btaBlackPanel").gameObject.SetActive(false);
-            home.transform.Find("_btaProfile").gameObject.AddComponent<Image>();
             AddButton(home.gameObject, "ButtonShop", home.ButtonShopClicked);
             AddButton(home.gameObject, "ButtonTreasure", home.OpenTreasure);
             Regroup(AddChild(home.MainPanel.gameObject, "Drone"), "DroneIcons", "DroneShadow");
@@ -184,6 +183,7 @@ namespace Host
             ui.Announce.RewardAnnounce.gameObject.SetActive(false);
             ui.Announce.transform.Find("_getRewardBossBattlePopUp").gameObject.SetActive(false);
 
+            BuildShops(ui);
             BuildBottomBar(ui.BottomControler.GetComponentInChildren<BottomOverlayViewer>(true));
             BuildLevelMap(ui.SelectLevelPage);
 
@@ -195,8 +195,73 @@ namespace Host
         }
 
         /// <summary>
-        /// The five bottom-bar buttons (Mission, Achieve, Home, Shop, Storage): a background image,
-        /// an icon as child 0, a label as child 1 and a hidden notice badge.
+        /// The shops and offers: the coin shop's item templates, the daily challenge panels and
+        /// hidden ticket shop, the black market's reset panel, the special offer page's rows, tabs
+        /// and contents, and the home page's buttons that open the offers.
+        /// </summary>
+        private static void BuildShops(UIManager ui)
+        {
+            // Each coin shop group's first child is its item template, selling the group's currency.
+            var shop = ui.CoinShopPage;
+            foreach (var (group, type) in new (ShopGroupBase, TypeReward)[] { (shop.CoinShopGroup, TypeReward.Coin), (shop.GemShopGroup, TypeReward.Gem), (shop.FuelShopGroup, TypeReward.Fuel) })
+                SetField(group.transform.Find("ItemPrefab").gameObject.AddComponent<ShopCoinItem>(), "_type", type);
+
+            // One panel for each of today's challenges: its icon, and its play set holding the
+            // reward and the labelled play button.
+            var data = UnityEngine.Object.FindObjectOfType<GameData>();
+            var daily = ui.DailyChallengePage;
+            for (int i = 0; i < data.DailyChallengeData.LsChallenge.Count; i++)
+            {
+                var panel = AddChild(daily.gameObject, "Challenge" + (i + 1)).AddComponent<DailyChallengePanel>();
+                SetField(panel, "_id", i);
+                SetField(panel, "_icon", AddChild(panel.gameObject, "ChallengeIcon").transform);
+                Regroup(panel.transform.Find("_playSet").gameObject, "_txtRewardNum", "_btnPlay");
+                AddChild(panel.transform.Find("_playSet/_btnPlay").gameObject, "Text").AddComponent<Text>();
+            }
+            daily.Shop.gameObject.SetActive(false);
+            daily.Shop.transform.Find("_earnedPanel").gameObject.SetActive(false);
+            daily.Shop.transform.Find("_earnedIcon").gameObject.SetActive(false);
+
+            AddChild(ui.BlackMarketPage.gameObject, "ResetPanel").AddComponent<BlackMarketResetPanel>();
+
+            // The special offer page: contents and tabs in parallel (packages, loyalty packs, first
+            // buy, USA), the row templates first in their contents, and a USA item for each USA pack.
+            var special = ui.SpecialPage;
+            special.AllContent = AddChild(special.gameObject, "AllContent").AddComponent<RectTransform>();
+            var packages = AddChild(special.gameObject, "Packages");
+            var loyalty = AddChild(special.gameObject, "LoyaltyPackages");
+            special.ItemSpecial.transform.SetParent(packages.transform, false);
+            special.Loyalty.transform.SetParent(loyalty.transform, false);
+            special.ItemContents = new[] { packages, loyalty, special.FirstBuyContent, special.transform.Find("_contentUSA").gameObject };
+            foreach (var content in special.ItemContents) content.transform.SetParent(special.AllContent, false);
+            special.ItemSpecial.AddComponent<SpecialItemUI>();
+            special.Loyalty.AddComponent<LoyaltyPointPackage>();
+            AddChild(special.FirstBuyContent, "FirstBuy").AddComponent<SpecialItemUI>();
+            var usa = special.ItemContents[3].AddComponent<USASpecialPackage>();
+            usa.Items = data.SpecialData.SpeciallUSA.Select((_, i) =>
+            {
+                var item = AddChild(usa.gameObject, "USA" + (i + 1));
+                item.AddComponent<ButtonAnimation>();
+                item.AddComponent<USAQuestProgress>();
+                return item.AddComponent<SpecialItemUSAItem>();
+            }).ToArray();
+            special.ItemTabs = new[] { "TabPackages", "TabLoyalty", "TabFirstBuy", "_tabUSA" }.Select((name, i) =>
+            {
+                var tab = special.transform.Find(name)?.gameObject ?? AddChild(special.gameObject, name);
+                tab.AddComponent<ButtonAnimation>().onClick.AddListener(() => special.ButtonChangeTab(i));
+                return tab.AddComponent<Image>();
+            }).ToArray();
+
+            var home = ui.HomePage;
+            AddButton(home.gameObject, "ButtonLP", home.ButtonLPClicked);
+            AddButton(home.gameObject, "ButtonPackage", home.OpenPackage);
+            AddButton(home.gameObject, "ButtonFirstBuy", home.OpenFirstBuy);
+            home.USButton.AddComponent<ButtonAnimation>().onClick.AddListener(home.OpenUSBuy);
+        }
+
+        /// <summary>
+        /// The five bottom-bar buttons (Mission, Achieve, Home, Shop, Storage): an icon as child 0,
+        /// a label as child 1 and a hidden notice badge.
         /// </summary>
         private static void BuildBottomBar(BottomOverlayViewer viewer)
         {
@@ -206,7 +271,6 @@ namespace Host
             {
                 var button = buttons[i].gameObject;
                 button.name = names[i];
-                button.AddComponent<Image>();
                 AddChild(button, "Icon").AddComponent<Image>();
                 AddChild(button, "Text").AddComponent<Text>().text = names[i];
                 AddChild(button, "INotify").SetActive(false);

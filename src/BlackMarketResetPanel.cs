@@ -41,6 +41,9 @@ public class BlackMarketResetPanel : MonoBehaviour
     private void SetWatchBtn()
     {
         var resetByAds = MonoService<CountDownController>.Instance.CountDownResetMarketByAds;
+        _btnWatch.onClick.AddListener(OnWatchClicked);
+        // Each time the cooldown ends, also after a reset by video, the button is usable again.
+        resetByAds.OnComplete += () => SetWatchBtn(true, false, 0);
         if (!resetByAds.Done)
         {
             // Handlers are added to the shared countdown and never removed, so each Start adds
@@ -50,17 +53,9 @@ public class BlackMarketResetPanel : MonoBehaviour
                 _txtAdsResetTime.text = resetByAds.GetTime();
             };
             SetWatchBtn(false, true, 1f);
-            resetByAds.OnComplete += () =>
-            {
-                // The click handler is attached only once the cooldown is done, so a tap during
-                // the cooldown does nothing.
-                _btnWatch.onClick.AddListener(OnWatchClicked);
-                SetWatchBtn(true, false, 0);
-            };
         }
         else
         {
-            _btnWatch.onClick.AddListener(OnWatchClicked);
             SetWatchBtn(true, false, 0);
         }
     }

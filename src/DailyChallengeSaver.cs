@@ -28,6 +28,19 @@ public class DailyChallengeSaver
         SaveData();
     }
 
+    /// <summary>Marks today's challenges on the won level (1-based) done and pays their tickets, once.</summary>
+    public void LevelWon(int lvl, DailyChallengeData data, Inventory inventory)
+    {
+        for (int i = 0; i < DailyInfor.Count; i++)
+        {
+            if (DailyInfor[i].IsDone || DailyInfor[i].Lvl != lvl) continue;
+            DailyInfor[i].IsDone = true;
+            inventory.DailyChallengeExTicket += data.LsChallenge[i].Reward;
+        }
+        inventory.SaveData();
+        SaveData();
+    }
+
     public void SaveData()
     {
         PlayerPrefs.SetString(Key, JsonUtility.ToJson(this));

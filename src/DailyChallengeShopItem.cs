@@ -70,9 +70,9 @@ public class DailyChallengeShopItem : MonoBehaviour
             
             page.SetCurTicket();
             UpdateData?.Invoke();
-            // Types after Ship use the flying icon; all others, Ship included, use the currency
-            // flow.
-            if (reward.Type > AllRewardType.Ship)
+            // Ship and the types after it use the flying icon; currencies and items use the
+            // currency flow.
+            if (reward.Type >= AllRewardType.Ship)
             {
                 StartCoroutine(page.Shop.MoveEarnedIcon(_icon));
             }

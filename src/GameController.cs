@@ -60,18 +60,24 @@ public class GameController : MonoBehaviour
     }
 
     /// <summary>
-    /// Ends the session once: a won level opens the next one, the player stops, the pools are
-    /// cleared, OnStopGame is sent and the page the game was started from comes back.
+    /// Ends the session once: a won level opens the next one and completes today's challenges on
+    /// it, the player stops, the pools are cleared, OnStopGame is sent and the page the game was
+    /// started from comes back.
     /// </summary>
     public void EndGame(bool isWin)
     {
         if (!_isPlaying) return;
         _isPlaying = false;
-        var playerInfo = MonoService<GameData>.Instance.PlayerInfo;
-        if (isWin && Service<GamePlayState>.Instance.ModePlay == ModePlay.Normal && Service<GamePlayState>.Instance.CurrentLevelSelect == playerInfo.CurrentLevel)
+        var state = Service<GamePlayState>.Instance;
+        var data = MonoService<GameData>.Instance;
+        if (isWin && state.ModePlay == ModePlay.Normal)
         {
-            playerInfo.CurrentLevel++;
-            playerInfo.SaveData();
+            data.DailyChallengeSaver.LevelWon(state.CurrentLevelSelect + 1, data.DailyChallengeData, data.Inventory);
+            if (state.CurrentLevelSelect == data.PlayerInfo.CurrentLevel)
+            {
+                data.PlayerInfo.CurrentLevel++;
+                data.PlayerInfo.SaveData();
+            }
         }
         StopAllCoroutines();
         _player.StopAttack();

@@ -189,18 +189,30 @@ public class HomePage : PageBase
 
     public void ButtonLPClicked()
     {
+        if (UIManager.IsLockClick) return;
+        SoundController.Instance.RunClickSound();
+        UIManager.Instance.LPPage.ShowPage();
     }
 
     public void OpenPackage()
     {
+        if (UIManager.IsLockClick) return;
+        SoundController.Instance.RunClickSound();
+        UIManager.Instance.SpecialPage.ButtonOpenFromStart(0);
     }
 
     public void OpenFirstBuy()
     {
+        if (UIManager.IsLockClick) return;
+        SoundController.Instance.RunClickSound();
+        UIManager.Instance.SpecialPage.ButtonOpenFromStart(2);
     }
 
     public void OpenUSBuy()
     {
+        if (UIManager.IsLockClick) return;
+        SoundController.Instance.RunClickSound();
+        UIManager.Instance.SpecialPage.ButtonOpenFromStart(3);
     }
     public void OpenPremium() {
     }

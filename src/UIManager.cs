@@ -31,6 +31,8 @@ public class UIManager : MonoBehaviour
     public BossBattlePage BossBattlePage;
     public EndlessPage EndlessPage;
     public HalloweenPage HalloweenPage;
+    public SpecialPage SpecialPage;
+    public LPPage LPPage;
 
     [Header("Popups")]
     public SettingPopup SettingPopup;

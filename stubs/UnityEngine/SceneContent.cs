@@ -60,7 +60,10 @@ namespace UnityEngine
                     if (existing != null) return existing;
                 }
                 var child = Child(owner, name);
-                return typeof(Transform) == type ? child.transform : child.AddComponent(type);
+                if (typeof(Transform) == type) return child.transform;
+                // A button as the editor makes it carries an Image.
+                if (typeof(UI.Button).IsAssignableFrom(type)) child.AddComponent<UI.Image>();
+                return child.AddComponent(type);
             }
             if (typeof(ScriptableObject).IsAssignableFrom(type))
             {

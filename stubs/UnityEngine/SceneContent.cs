@@ -61,7 +61,10 @@ namespace UnityEngine
                     var existing = t.gameObject.GetComponent(type);
                     if (existing != null) return existing;
                 }
-                return Child(owner, name).AddComponent(type);
+                var child = Child(owner, name);
+                // A button as the editor makes it carries an Image.
+                if (typeof(UI.Button).IsAssignableFrom(type)) child.AddComponent<UI.Image>();
+                return child.AddComponent(type);
             }
             if (typeof(ScriptableObject).IsAssignableFrom(type))
             {

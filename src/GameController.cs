@@ -64,7 +64,7 @@ public class GameController : MonoBehaviour
     /// <summary>
     /// Ends the session once: a won level opens the next one and completes today's challenges on
     /// it, the player stops, the pools are cleared, OnStopGame is sent and the page the game was
-    /// started from comes back.
+    /// started from comes back with the top bar.
     /// </summary>
     public void EndGame(bool isWin)
     {
@@ -91,6 +91,7 @@ public class GameController : MonoBehaviour
         Singleton<ItemPool>.Instance.Pool.DespawnAll();
         EventDispatcher.Dispatch(new GameEvent.OnStopGame());
         UIManager.Instance.GamePage.HideToBackToPrePage();
+        UIManager.Instance.TopBarController.gameObject.SetActive(true);
     }
 
     private IEnumerator PlayGame()

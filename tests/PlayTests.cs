@@ -41,6 +41,7 @@ public class PlayTests
     {
         PlayFromTheMap(1);
         Assert.Equal(new[] { "GamePage" }, Host.Scene.ActivePages());
+        Assert.False(UIManager.Instance.TopBarController.gameObject.activeSelf);
 
         // Two seconds after the start the first wave comes in along its paths, from both sides.
         EngineLoop.Run(1.8f);
@@ -66,6 +67,7 @@ public class PlayTests
         EngineLoop.Run(5f);
         Assert.Equal(10 + 10 + 3 * 15, Score);
         Assert.Equal("SelectLevelPage", Host.Scene.ActivePages()[0]);
+        Assert.True(UIManager.Instance.TopBarController.gameObject.activeSelf);
         Assert.Equal(1, Player.CurrentLevel);
     }
 

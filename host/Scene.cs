@@ -90,8 +90,7 @@ namespace Host
             FreeByVideo(timers.CountDownFreeGem, 600, 5);
             FreeByVideo(timers.CountDownFreeFuel, 600, 1);
             var config = Root<DataConfig>();
-            config.BoundCards = config.BoundIconCards = config.BoundRewardIconCards =
-                Enumerable.Range(0, 5).Select(_ => (Sprite)Activator.CreateInstance(typeof(Sprite), true)).ToArray();
+            config.BoundCards = config.BoundIconCards = config.BoundRewardIconCards = BlankSprites(5);
 
             // The player's ships, first among its children and in the order of the ship list, each
             // with its bullet prefab (ship 4's a rocket) and blank hit effects; ship 5's beam sets

@@ -101,8 +101,8 @@ namespace Host
                 var attack = (PlayerAttack)AddChild(player.gameObject, Ships[i].Name).AddComponent(Ships[i]);
                 attack.transform.SetSiblingIndex(i);
                 PlayerBullet(attack.BulletPrefab, typeof(PlayerBullet));
-                foreach (var effect in new[] { "_hitParticle", "_effectLaser" })
-                    if (attack.transform.Find(effect)) BlankEffect(attack.transform.Find(effect).gameObject);
+                foreach (var effect in new[] { "_hitParticle", "_effectLaser" }.Select(name => attack.transform.Find(name)).Where(t => t))
+                    BlankEffect(effect.gameObject);
                 if (attack is Player1Attack || attack is Player5Attack) SetField(attack, "_layerEnemy", (LayerMask)(1 << EnemyLayer));
             }
             player.GetComponentInChildren<Player4Attack>(true).BulletPrefab.AddComponent<PlayerRocket>();
@@ -116,7 +116,7 @@ namespace Host
                     beam.AddComponent<LineRenderer>();
                 }
             SetField(player.GetComponentInChildren<Player6Attack>(true), "_Bullets", BlankSprites(1));
-            var special = (GameObject)typeof(Player8Attack).GetField("_specialBullet", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(player.GetComponentInChildren<Player8Attack>(true));
+            var special = (GameObject)GetField(player.GetComponentInChildren<Player8Attack>(true), "_specialBullet");
             PlayerBullet(special, typeof(Player8SpecialBullet));
             special.AddComponent<SpriteRenderer>();
             AddChild(special, "Glow");
@@ -145,7 +145,7 @@ namespace Host
             foreach (var type in droneTypes)
             {
                 var drone = AddChild(drones, type.Name).AddComponent(type);
-                var bullet = type.GetField("_bulletPrefab", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(drone);
+                var bullet = GetField(drone, "_bulletPrefab");
                 if (bullet != null) DroneBullet((GameObject)bullet, drone is Drone3Attack ? typeof(DroneRocketBullet) : typeof(DroneBulletMoveDirect));
                 if (drone is Drone2Attack) SetField(drone, "_layerMask", (LayerMask)(1 << EnemyLayer));
                 if (drone is Drone6Attack) SetField(drone, "deltaRange", 0.3f);
@@ -469,7 +469,7 @@ namespace Host
                 var boss = (Boss)root.AddComponent(bosses[i].boss);
                 foreach (var (field, mover) in bosses[i].bullets)
                 {
-                    var value = boss.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(boss);
+                    var value = GetField(boss, field);
                     EnemyBullet(value is Transform t ? t.gameObject : (GameObject)value, mover);
                 }
                 if (boss is Boss11)
@@ -585,10 +585,18 @@ namespace Host
             return Enumerable.Range(0, count).Select(_ => ScriptableObject.CreateInstance<Spine.Unity.SkeletonDataAsset>()).ToArray();
         }
 
+        private const BindingFlags Fields = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+
         /// <summary>A serialized reference of a component, as the scene sets it.</summary>
         private static void SetField(object target, string name, object value)
         {
-            target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
+            target.GetType().GetField(name, Fields).SetValue(target, value);
+        }
+
+        /// <summary>What a serialized field of a component holds; null when it has no such field.</summary>
+        private static object GetField(object target, string name)
+        {
+            return target.GetType().GetField(name, Fields)?.GetValue(target);
         }
 
         /// <summary>A button whose click the scene binds to a handler of the game.</summary>

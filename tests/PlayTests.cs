@@ -21,7 +21,7 @@ public class PlayTests
     }
 
     /// <summary>Plays a level from the map, as a player who has passed the levels before it.</summary>
-    private static void PlayFromTheMap(int level)
+    internal static void PlayFromTheMap(int level)
     {
         Player.CurrentLevel = level - 1;
         Player.SaveData();

@@ -22,15 +22,12 @@ public class ShipTests
     /// <summary>Plays level 1 from the map with the saved player's ship and drone; gives the errors logged.</summary>
     private static List<string> PlayLevel1(float seconds)
     {
-        Data.PlayerInfo.SaveData();
-        Host.Scene.Build();
         var errors = new List<string>();
         Application.LogCallback onLog = (message, stack, type) => { if (type != LogType.Log) errors.Add(message); };
         Application.logMessageReceived += onLog;
         try
         {
-            MenuTests.Click("UIManager/HomePage/_btaStartGame");
-            MenuTests.Click("UIManager/SelectLevelPage/Scroll/Map/Level 1/Button");
+            PlayTests.PlayFromTheMap(1);
             EngineLoop.Run(seconds);
         }
         finally

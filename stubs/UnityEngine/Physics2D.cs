@@ -14,9 +14,11 @@ namespace UnityEngine
 
         public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
         {
-            if (ignore) Ignored.Add((Math.Min(layer1, layer2), Math.Max(layer1, layer2)));
-            else Ignored.Remove((Math.Min(layer1, layer2), Math.Max(layer1, layer2)));
+            if (ignore) Ignored.Add(Layers(layer1, layer2));
+            else Ignored.Remove(Layers(layer1, layer2));
         }
+
+        private static (int, int) Layers(int a, int b) => a < b ? (a, b) : (b, a);
 
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask) =>
             Cast(origin, Vector2.zero, direction, distance, layerMask).FirstOrDefault();
@@ -124,8 +126,7 @@ namespace UnityEngine
                     var a = shapes[i];
                     var b = shapes[j];
                     if ((a.body == null && b.body == null) || ReferenceEquals(a.body, b.body)) continue;
-                    int la = a.collider.gameObject.layer, lb = b.collider.gameObject.layer;
-                    if (Ignored.Contains((Math.Min(la, lb), Math.Max(la, lb)))) continue;
+                    if (Ignored.Contains(Layers(a.collider.gameObject.layer, b.collider.gameObject.layer))) continue;
                     if (BoxDistance(b.center - a.center, a.half + b.half) < a.radius + b.radius) now.Add((a.collider, b.collider));
                 }
             }

@@ -43,15 +43,11 @@ public class BlackMarketResetPanel : MonoBehaviour
         var resetByAds = MonoService<CountDownController>.Instance.CountDownResetMarketByAds;
         _btnWatch.onClick.AddListener(OnWatchClicked);
         // Each time the cooldown ends, also after a reset by video, the button is usable again.
-        resetByAds.OnComplete += () => SetWatchBtn(true, false, 0);
+        resetByAds.OnComplete += OnAdsResetDone;
         if (!resetByAds.Done)
         {
-            // Handlers are added to the shared countdown and never removed, so each Start adds
-            // another tick and complete handler.
-            resetByAds.OnTick += () =>
-            {
-                _txtAdsResetTime.text = resetByAds.GetTime();
-            };
+            // The handlers on the shared countdowns are removed when the panel is destroyed.
+            resetByAds.OnTick += ShowAdsResetTime;
             SetWatchBtn(false, true, 1f);
         }
         else
@@ -66,10 +62,8 @@ public class BlackMarketResetPanel : MonoBehaviour
         AdsModify.ShowRewardVideo("ResetMarket", () =>
         {
             resetByAds.StartCountDown(true);
-            resetByAds.OnTick += () =>
-            {
-                _txtAdsResetTime.text = resetByAds.GetTime();
-            };
+            resetByAds.OnTick -= ShowAdsResetTime;
+            resetByAds.OnTick += ShowAdsResetTime;
             SetWatchBtn(false, true, 1f);
             ResetMarket();
         });
@@ -83,28 +77,44 @@ public class BlackMarketResetPanel : MonoBehaviour
         if (resetTime.Done)
         {
             resetTime.StartCountDown(true);
-            resetTime.OnTick += () =>
-            {
-                _txtResetTime.text = string.Format("Reset in: {0}", resetTime.GetTime());
-            };
+            resetTime.OnTick += ShowResetTime;
             ResetMarket();
         }
         else
         {
             // Passing false continues the running timer; passing true starts a new period.
             resetTime.StartCountDown(false);
-            resetTime.OnTick += () =>
-            {
-                _txtResetTime.text = string.Format("Reset in: {0}", resetTime.GetTime());
-            };
+            resetTime.OnTick += ShowResetTime;
         }
         // Each time the timer completes it starts a new period and resets the stock, so resets
         // keep repeating while the game runs.
-        resetTime.OnComplete += () =>
-        {
-            resetTime.StartCountDown(true);
-            ResetMarket();
-        };
+        resetTime.OnComplete += OnResetTimeDone;
+    }
+    private void ShowResetTime()
+    {
+        var resetTime = MonoService<CountDownController>.Instance.CountDownResetMarket;
+        _txtResetTime.text = string.Format("Reset in: {0}", resetTime.GetTime());
+    }
+    private void OnResetTimeDone()
+    {
+        MonoService<CountDownController>.Instance.CountDownResetMarket.StartCountDown(true);
+        ResetMarket();
+    }
+    private void ShowAdsResetTime()
+    {
+        _txtAdsResetTime.text = MonoService<CountDownController>.Instance.CountDownResetMarketByAds.GetTime();
+    }
+    private void OnAdsResetDone()
+    {
+        SetWatchBtn(true, false, 0);
+    }
+    private void OnDestroy()
+    {
+        var countDowns = MonoService<CountDownController>.Instance;
+        countDowns.CountDownResetMarket.OnTick -= ShowResetTime;
+        countDowns.CountDownResetMarket.OnComplete -= OnResetTimeDone;
+        countDowns.CountDownResetMarketByAds.OnTick -= ShowAdsResetTime;
+        countDowns.CountDownResetMarketByAds.OnComplete -= OnAdsResetDone;
     }
     private void ResetMarket()
     {

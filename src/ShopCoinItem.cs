@@ -68,14 +68,14 @@ public class ShopCoinItem : MonoBehaviour
 
     private void OnEnable()
     {
+        // A price of zero or below marks a video pack, which shows no price.
+        bool isVideo = _infor.Price < float.Epsilon;
+        SetupInfoShow(isVideo);
+
         if (_infor.BuyType == ShopCoinBuyType.Gem)
         {
             UpdateGem();
         }
-
-        // A price of zero or below marks a video pack, which shows no price.
-        bool isVideo = _infor.Price < float.Epsilon;
-        SetupInfoShow(isVideo);
     }
     private void OnDisable()
     {
@@ -189,7 +189,8 @@ public class ShopCoinItem : MonoBehaviour
                     _saleTxtSet.SetActive(false);
                     _salePack.gameObject.SetActive(false);
                 }
-                // A video pack or a pack without a store id falls back to the configured price.
+                // A pack without a store id falls back to the configured price; a video pack shows
+                // none.
                 if (!isVideo && string.Compare(_infor.Iap, string.Empty, StringComparison.Ordinal) != 0)
                 {
                     TextPrice.text = MonoService<UnityIap>.Instance.GetLocalPrice(_infor.Iap, 0, "$",
@@ -197,7 +198,7 @@ public class ShopCoinItem : MonoBehaviour
                 }
                 else
                 {
-                    TextPrice.text = string.Empty + _infor.Price;
+                    TextPrice.text = !isVideo ? string.Empty + _infor.Price : string.Empty;
                 }
             }
         }
@@ -206,7 +207,8 @@ public class ShopCoinItem : MonoBehaviour
             TextPrice.text = !isVideo ? "$ " + _infor.Price : string.Empty;
         }
         
-        // This runs last, so it overrides the colour set in UpdateGem.
+        // A gem pack's enable and Start call UpdateGem after this, so its colour shows whether the
+        // player can afford it.
         TextPrice.color = _infor.BuyType == ShopCoinBuyType.Dolar ? DataConfig.Instance.DolarColor : DataConfig.Instance.GemPriceColor;
     }
 
@@ -291,6 +293,14 @@ public class ShopCoinItem : MonoBehaviour
                                     ExchangeSuccess(false);
                                 }, null, true);
                             }
+                        }
+                        else
+                        {
+                            // Fuel packs have no sale product and buy their own id.
+                            MonoService<UnityIap>.Instance.Buy(Infor.Iap, () =>
+                            {
+                                ExchangeSuccess(false);
+                            }, null, false);
                         }
                     }
                     else

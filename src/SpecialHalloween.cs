@@ -28,7 +28,7 @@ public class SpecialHalloween : PageBase
 
     /// <summary>
     /// Negative indexes and indexes past the last pack both become 0, so after the last discount
-    /// the cycle restarts at the first pack. Every set reloads the UI.
+    /// the cycle restarts at the first pack. Every set saves the index and reloads the UI.
     /// </summary>
     private int CurrentPack
     {
@@ -44,6 +44,7 @@ public class SpecialHalloween : PageBase
             if (value >= packs.Count)
                 value = 0;
             _currentPack = value;
+            PlayerPrefs.SetInt("PackIap", _currentPack);
             LoadData();
         }
     }

@@ -58,10 +58,9 @@ public class SpecialItemUI : MonoBehaviour
             {
                 var symbol = "$";
                 var newPrice = _package.Price;
-                // Sale must be a percent string such as "30%". The last character is dropped
-                // before parsing. Old = new / (1 - 30/100), e.g. 6.99 / 0.7 shows 9.99. An empty
-                // Sale makes Substring throw.
-                var per = 1 - float.Parse(_package.Sale.Substring(0, _package.Sale.Length - 1)) / 100;
+                // Sale must be a percent string such as "30%" or empty. The last character is
+                // dropped before parsing. Old = new / (1 - 30/100), e.g. 6.99 / 0.7 shows 9.99.
+                var per = _package.Sale.Equals(string.Empty) ? 1 : 1 - float.Parse(_package.Sale.Substring(0, _package.Sale.Length - 1)) / 100;
                 var oldPrice = newPrice / per;
                 _newPrice.text = symbol + " " + _package.Price.ToString("###,##0.##");
                 _oldPrice.text = symbol + " " + oldPrice.ToString("###,##0.##");
@@ -74,7 +73,7 @@ public class SpecialItemUI : MonoBehaviour
                 _newPrice.text = meta.localizedPriceString;
                 char symbol = meta.symbol;
                 decimal price = meta.localizedPrice;
-                var per = 1 - float.Parse(_package.Sale.Substring(0, _package.Sale.Length - 1)) / 100;
+                var per = _package.Sale.Equals(string.Empty) ? 1 : 1 - float.Parse(_package.Sale.Substring(0, _package.Sale.Length - 1)) / 100;
                 var oldPrice = (float)price / per;
                 _oldPrice.text = symbol + " " + oldPrice.ToString("###,##0.##");
             }

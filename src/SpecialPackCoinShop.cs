@@ -65,10 +65,9 @@ public class SpecialPackCoinShop : MonoBehaviour
                 {
                     string unit = "$";
                     float newPrice = _package.Price;
-                    // The sale text must end in a one-character suffix such as "%". The text "25%"
-                    // gives a factor of 0.75, so a price of 3 shows an old price of 4. An empty
-                    // Sale string makes Substring throw.
-                    float salePercent = 1 - float.Parse(_package.Sale.Substring(0, _package.Sale.Length - 1)) / 100;
+                    // The sale text is empty or ends in a one-character suffix such as "%". The text
+                    // "25%" gives a factor of 0.75, so a price of 3 shows an old price of 4.
+                    float salePercent = _package.Sale.Equals(string.Empty) ? 1 : 1 - float.Parse(_package.Sale.Substring(0, _package.Sale.Length - 1)) / 100;
                     float oldPrice = newPrice / salePercent;
                     _newPrice.text = unit + " " + _package.Price.ToString("###,##0.##"); ;
                     _oldPrice.text = unit + " " + oldPrice.ToString("###,##0.##");
@@ -82,7 +81,7 @@ public class SpecialPackCoinShop : MonoBehaviour
                     // Here oldPrice holds the current local price; the value divided by the factor
                     // is the struck-through higher price.
                     decimal oldPrice = iapValue.localizedPrice;
-                    float salePercent = 1 - float.Parse(_package.Sale.Substring(0, _package.Sale.Length - 1)) / 100;
+                    float salePercent = _package.Sale.Equals(string.Empty) ? 1 : 1 - float.Parse(_package.Sale.Substring(0, _package.Sale.Length - 1)) / 100;
                     float newPrice = (float)oldPrice / salePercent;
                     _oldPrice.text = symbol + " " + newPrice.ToString("###,##0.##"); ;
                 }

@@ -152,6 +152,8 @@ public class ShopTests
             Assert.True(watch.interactable);
         }
         Assert.Equal(2, Player.WatchedAds);
+        // The cooldown text is shown by one handler, however often the market is reset by video.
+        Assert.Single(timers.CountDownResetMarketByAds.OnTick.GetInvocationList());
     }
 
     [Fact]
@@ -181,5 +183,14 @@ public class ShopTests
         Assert.Equal((50000, 300, 15), (Player.Gold, Player.Gem, Player.Fuel));
         Assert.Equal(0, Data.CurrentAircraftData.Ships[2].Level);
         Assert.False(buy.interactable);
+
+        // A pack with no sale shows no sale badge, offline and online.
+        var starter = special.GetComponentsInChildren<SpecialItemUI>()[0];
+        foreach (var reach in new[] { NetworkReachability.NotReachable, NetworkReachability.ReachableViaLocalAreaNetwork })
+        {
+            Application.internetReachability = reach;
+            starter.Package = new SpecialPackage { Content = "No Sale", Iap = "specialpack1", Price = 2.99f, Sale = "" };
+            Assert.False(starter.transform.Find("_sale").gameObject.activeSelf);
+        }
     }
 }

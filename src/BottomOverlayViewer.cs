@@ -49,6 +49,10 @@ public class BottomOverlayViewer : MonoBehaviour
     /// -1 means no page is shown yet; the first click then skips the slide and page change.
     /// </summary>
     private int _currentIndexPage = -1;
+    /// <summary>
+    /// The page whose hide waits for the end of the slide, -1 when none waits.
+    /// </summary>
+    private int _indexPageToHide = -1;
     private string _notiKey = "INotify";
 
     private Vector3 _btaOriginScale;
@@ -81,6 +85,9 @@ public class BottomOverlayViewer : MonoBehaviour
 
         // Cancels a pending hide so rapid clicks don't hide a page that is now the target.
         StopAllCoroutines();
+        // A page whose hide is cancelled and that is not the target is hidden now.
+        if(_indexPageToHide != -1 && _indexPageToHide != indexNextPage)
+            _pageList[_indexPageToHide].GetComponent<PageBase>().HideToNextToNewPage();
         StartCoroutine(DelayChangePage(indexCurrentPage, indexNextPage, durationTransition));
     }
     private IEnumerator DelayChangePage(int indexCurrentPage, int indexNextPage, float durationTransition)
@@ -93,10 +100,12 @@ public class BottomOverlayViewer : MonoBehaviour
             // The next page is shown right away so it slides in, and the old page is hidden only
             // after the transition time.
             _pageList[indexNextPage].GetComponent<PageBase>().ShowPage();
+            _indexPageToHide = indexCurrentPage;
 
             yield return new WaitForSeconds(durationTransition);
 
             _pageList[indexCurrentPage].GetComponent<PageBase>().HideToNextToNewPage();
+            _indexPageToHide = -1;
         }
     }
     #endregion

@@ -108,6 +108,8 @@ public class ShopTests
     [Fact]
     public void TheBlackMarketListsItsSlotsSellsForCoinsAndGemsAndResetsByItsTimerAndByVideo()
     {
+        // The shop is clicked while the storage page still slides in over home: home is hidden all the same.
+        MenuTests.Click("UIManager/BottomControler/_bottomOverlayViewer/Storage");
         MenuTests.Click("UIManager/BottomControler/_bottomOverlayViewer/Shop");
         EngineLoop.Run(1f);
         Assert.Equal(new[] { "BlackMarketPage" }, Host.Scene.ActivePages());

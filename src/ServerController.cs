@@ -123,32 +123,43 @@ public class ServerController : MonoBehaviour
     public async void ButtonSave()
     {
         LoadingPage.Instance.OnLoading();
-        _server = SydelioBackend.getInstance();
-        _server.Connect();
-        await _server.LoginWithDeviceUID();
-        PlayerServerInfo data = new PlayerServerInfo();
-        // Both backups write into the same object before one upload.
-        MonoService<GameData>.Instance.PlayerInfo.BackupOnline(ref data);
-        MonoService<GameData>.Instance.CurrentAircraftData.BackupDataOnline(ref data);
-        // ButtonLoad reads the same key, so the two must change together. Anyone can read the
-        // data, but only its owner can write it.
-        await _server.SetPrefObject("SpaceShooterPlayerData", data, ReadPermission.PublicRead, WritePermession.OwnerWrite);
-
-        LoadingPage.Instance.OnHideLoadingCompleted();
+        // The overlay is hidden also when the server fails; the failure is still thrown.
+        try
+        {
+            _server = SydelioBackend.getInstance();
+            _server.Connect();
+            await _server.LoginWithDeviceUID();
+            PlayerServerInfo data = new PlayerServerInfo();
+            // Both backups write into the same object before one upload.
+            MonoService<GameData>.Instance.PlayerInfo.BackupOnline(ref data);
+            MonoService<GameData>.Instance.CurrentAircraftData.BackupDataOnline(ref data);
+            // ButtonLoad reads the same key, so the two must change together. Anyone can read the
+            // data, but only its owner can write it.
+            await _server.SetPrefObject("SpaceShooterPlayerData", data, ReadPermission.PublicRead, WritePermession.OwnerWrite);
+        }
+        finally
+        {
+            LoadingPage.Instance.OnHideLoadingCompleted();
+        }
     }
     public async void ButtonLoad()
     {
         LoadingPage.Instance.OnLoading();
-        _server = SydelioBackend.getInstance();
-        _server.Connect();
-        await _server.LoginWithDeviceUID();
-        PlayerServerInfo storageObject = await _server.GetPrefObject<PlayerServerInfo>("SpaceShooterPlayerData");
-        Debug.Log(storageObject.ToString());
-        MonoService<GameData>.Instance.PlayerInfo.RestoreOnline(storageObject);
-        // Ships and Drones come from the same downloaded object that PlayerInfo restored from.
-        MonoService<GameData>.Instance.CurrentAircraftData.RestoreOnline(storageObject.Ships, storageObject.Drones);
-
-        LoadingPage.Instance.OnHideLoadingCompleted();
+        try
+        {
+            _server = SydelioBackend.getInstance();
+            _server.Connect();
+            await _server.LoginWithDeviceUID();
+            PlayerServerInfo storageObject = await _server.GetPrefObject<PlayerServerInfo>("SpaceShooterPlayerData");
+            Debug.Log(storageObject.ToString());
+            MonoService<GameData>.Instance.PlayerInfo.RestoreOnline(storageObject);
+            // Ships and Drones come from the same downloaded object that PlayerInfo restored from.
+            MonoService<GameData>.Instance.CurrentAircraftData.RestoreOnline(storageObject.Ships, storageObject.Drones);
+        }
+        finally
+        {
+            LoadingPage.Instance.OnHideLoadingCompleted();
+        }
     }
 
 

@@ -132,6 +132,12 @@ public class PlayerDataTests
         Assert.Equal(-1, Data.CurrentAircraftData.Ships[4].Level);
         Assert.False(UIManager.IsLockClick);
 
+        // Offline, the backup fails and its loading overlay goes away all the same.
+        Application.internetReachability = NetworkReachability.NotReachable;
+        MenuTests.Click("UIManager/SettingPopup/Backup");
+        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        Assert.False(UIManager.IsLockClick);
+
         // The slider spans sensitivities 1 to 2 over its width of 100.
         GameObject.Find("UIManager/SettingPopup/Sensitive").GetComponent<Slider>().OnDrag(new PointerEventData(null) { delta = new Vector2(50, 0) });
         Assert.Equal(1.5f, GameConfig.Sensitive);

@@ -36,10 +36,11 @@ public class StartTests
     }
 
     [Fact]
-    public void ARestoreWithNoBackupLogsItsErrorAndTheProgramGoesOn()
+    public void ARestoreWithNoBackupLogsItsErrorClosesItsOverlayAndTheProgramGoesOn()
     {
         var output = Run("click UIManager/HomePage/_btaSetting\nclick UIManager/SettingPopup/Restore\nwait 1\nquit\n");
         Assert.Contains("Exception: System.NullReferenceException", output);
+        Assert.DoesNotContain("LoadingPage", output);
         Assert.Contains("waited 1s", output);
         Assert.EndsWith("bye\n", output);
     }

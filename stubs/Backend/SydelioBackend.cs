@@ -1,5 +1,6 @@
 // Stand-in for the Sydelio cloud backend client and its server: no network; a login by a device id kept in a
-// file, and each user's objects saved by key in a JSON file, both under Application.persistentDataPath.
+// file (it fails while Application.internetReachability is NotReachable), and each user's objects saved by key in a
+// JSON file, both under Application.persistentDataPath.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -28,7 +29,7 @@ namespace Sydelio
 
         public Task LoginWithDeviceUID()
         {
-            if (!_connected)
+            if (!_connected || Application.internetReachability == NetworkReachability.NotReachable)
             {
                 return Task.FromException(new InvalidOperationException("SydelioBackend: not connected."));
             }

@@ -337,8 +337,8 @@ namespace Host
 
         /// <summary>
         /// The level map: a scroll holding the map group, whose first children are one node per
-        /// level asset in level order, each with its button (every sixth is a boss node), and the
-        /// selection frame.
+        /// level asset in level order, each with its button (every sixth is a boss node) and a dot of
+        /// the path, and the selection frame.
         /// </summary>
         private static void BuildLevelMap(SelectLevelPage page)
         {
@@ -359,6 +359,7 @@ namespace Host
                 if ((i + 1) % 6 != 0)
                     UnityEngine.Object.DestroyImmediate(item.Boss);
                 AddChild(node, "Button").AddComponent<ButtonAnimation>();
+                item.Dots.Add(AddChild(node, "Dot").AddComponent<Image>());
                 page.Levels.Add(item);
             }
 

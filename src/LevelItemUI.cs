@@ -59,9 +59,9 @@ public class LevelItemUI : MonoBehaviour
         // finished and get white dots.
         if (MonoService<GameData>.Instance.PlayerInfo.CurrentLevel >= Level)
         {
-            // After the first enable, skip repainting when the label already shows the unlocked
-            // state, so a label hidden by SetMyState stays hidden.
-            if (TxtLevel.gameObject.activeInHierarchy && !_isStart)
+            // After the first enable, skip repainting the current level when its label already
+            // shows the unlocked state; a level passed since is repainted, so its dots turn white.
+            if (TxtLevel.gameObject.activeInHierarchy && !_isStart && MonoService<GameData>.Instance.PlayerInfo.CurrentLevel == Level)
                 return;
             TxtLevel.gameObject.SetActive(true);
             Lock.SetActive(false);

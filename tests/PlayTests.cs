@@ -69,6 +69,8 @@ public class PlayTests
         Assert.Equal("SelectLevelPage", Host.Scene.ActivePages()[0]);
         Assert.True(UIManager.Instance.TopBarController.gameObject.activeSelf);
         Assert.Equal(1, Player.CurrentLevel);
+        // The won level's path dot turns from the can't-play colour to white.
+        Assert.Equal(Color.white, UIManager.Instance.SelectLevelPage.Levels[0].Dots[0].color);
     }
 
     [Fact]

@@ -78,6 +78,8 @@ public class LocalCountDown : MonoBehaviour
     private void OnDisable()
     {
         SaveCountDown();
+        // Cleared so the LoadData of the next enable starts a new Tick.
+        _count = null;
         StopAllCoroutines();
     }
 

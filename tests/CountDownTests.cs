@@ -35,6 +35,9 @@ public class CountDownTests
         EngineLoop.Run(1.1f);
         Assert.Equal("0:01", timer.GetTime());
         Assert.False(timer.Done);
+        // Disabled and enabled again, it goes on from the time it kept.
+        timer.gameObject.SetActive(false);
+        timer.gameObject.SetActive(true);
 
         EngineLoop.Run(2f);
         Assert.Equal(3, ticks);

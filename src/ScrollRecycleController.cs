@@ -13,7 +13,7 @@ public class ScrollRecycleController : MonoBehaviour, IDragHandler
 {    
     [Header("Ref of scroll")]    
     private List<IItemShowable> _dataShow;//data is show(all items)     
-    private List<List<IItemShowable>> _groupData;    
+    private List<List<IItemShowable>> _groupData = new List<List<IItemShowable>>();    
     public GroupRecycle GroupUse;//item use to clone     
     public List<GroupRecycle> GroupOfItem;//group is show(child of group is item) 
     
@@ -119,7 +119,7 @@ public class ScrollRecycleController : MonoBehaviour, IDragHandler
     }
 
     /// <summary>
-    /// Number of chunks of _itemPerGroup items; valid only after FillData has built _groupData.
+    /// Number of chunks of _itemPerGroup items; 0 until the data is set.
     /// </summary>
     public int NumberTabGroup
     {
@@ -132,11 +132,16 @@ public class ScrollRecycleController : MonoBehaviour, IDragHandler
     }
 
     /// <summary>
-    /// Positions are reset each time the object is enabled, which also sets CurrentIndex to 1.
+    /// Positions are reset each time the object is enabled, which also sets CurrentIndex to 1, and
+    /// the groups are filled again from the start of the data to match them.
     /// </summary>
     private void OnEnable()
     {
         InitPositionVertical();
+        if (_dataShow != null)
+        {
+            DataShow = _dataShow;
+        }
     }
 
     // Update is called once per frame    

@@ -151,7 +151,10 @@ public class ScrollRecycleController : MonoBehaviour, IDragHandler
         _speed = Vector2.MoveTowards(_speed, Vector2.zero, Time.deltaTime);
         // Stops movement at either end: GroupOfItem[2] is the middle of five groups, and movement
         // halts once it passes _limitPosition at the first index or -_limitPosition at the last.
+        // On x, where later data lie to the right, the signs are the other way round.
         if ((_currentIndex <= 0 && GroupOfItem[2].transform.localPosition.y <= _limitPosition && _dir == Direction.Down)        
+         || (_currentIndex <= 0 && GroupOfItem[2].transform.localPosition.x >= -_limitPosition && _dir == Direction.Right)
+         || (_currentIndex >= _groupData.Count - 1 && GroupOfItem[2].transform.localPosition.x <= _limitPosition && _dir == Direction.Left)
          || (_currentIndex >= _groupData.Count - 1 && GroupOfItem[2].transform.localPosition.y >= -_limitPosition && _dir == Direction.Up))        
         {            
             return;        

@@ -58,7 +58,7 @@ public class HomeMainPanel : MonoBehaviour
         {
             var rankDrone = MonoService<GameData>.Instance.CurrentAircraftData.Drones[data.IndexDrone].Rank;
             // The index is clamped, so an index past the end reuses the last entry.
-            DroneIcons.skeletonDataAsset = DroneShadow.skeletonDataAsset = DroneAniData[data.IndexDrone >= DroneSkins.Length ? DroneSkins.Length - 1 : data.IndexDrone];
+            DroneIcons.skeletonDataAsset = DroneShadow.skeletonDataAsset = DroneAniData[data.IndexDrone >= DroneAniData.Length ? DroneAniData.Length - 1 : data.IndexDrone];
             // Skin names are zero-based against rank, so rank 3 selects "Skin_Lv2".
             DroneIcons.initialSkinName = DroneShadow.initialSkinName = $"Skin_Lv{rankDrone - 1}";
             DroneIcons.Initialize(true);

@@ -10,6 +10,7 @@ public class AnnounceData
     public Sprite Sprite;
     public int Number;
     public TypeReward TypeLose;
+    public string Infor;
 }
 
 /// <summary>
@@ -59,7 +60,7 @@ public class PopupAnnounce : PageBase
         // current notice is replaced.
         if (RewardAnnounce.gameObject.activeInHierarchy && isWait)
         {
-            CacheAnnounce.Add(new AnnounceData() { Main = main, Description = description, Sprite = mainObject, Number = number });
+            CacheAnnounce.Add(new AnnounceData() { Main = main, Description = description, Sprite = mainObject, Number = number, Infor = infor });
         }
         else
         {
@@ -119,7 +120,7 @@ public class PopupAnnounce : PageBase
         {
             // Passes false for waiting so a dequeued notice shows at once instead of being queued
             // again.
-            StartAnnounce(announceData.Main, announceData.Description, announceData.Sprite, announceData.Number, false);
+            StartAnnounce(announceData.Main, announceData.Description, announceData.Sprite, announceData.Number, false, announceData.Infor);
         }
         else
         {

@@ -156,8 +156,8 @@ public class SpecialPage : PageBase
     }
 
     /// <summary>
-    /// Ignored while a transition runs. After the base hide, ClosePanelAnim still reopens the
-    /// content to full height and that reopen clears the lock.
+    /// Ignored while a transition runs, and takes the lock for its own. After the base hide,
+    /// ClosePanelAnim still reopens the content to full height and that reopen clears the lock.
     /// </summary>
     public override void HideToBackToPrePage()
     {
@@ -165,6 +165,7 @@ public class SpecialPage : PageBase
         {
             return;
         }
+        UIManager.IsLockClick = true;
         DeselectAnimAll();
         Background.DOFade(0, TimeCloseAndOpen);
         ClosePanelAnim(() =>

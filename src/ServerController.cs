@@ -44,6 +44,8 @@ public class StatusController : Singleton<StatusController>
     protected override void OnDestroy()
     {
         base.OnDestroy();
+        // A status still waiting to show is dropped with the object.
+        this.DOKill();
         // Listeners are removed here so the dispatcher never calls into a destroyed object.
         EventDispatcher.RemoveListener<GameEvent.OnEndWave>(OnEndWave);
         EventDispatcher.RemoveListener<GameEvent.OnStopGame>(OnStopGame);
@@ -52,6 +54,8 @@ public class StatusController : Singleton<StatusController>
 
     void OnStopGame()
     {
+        // A status still waiting to show is dropped, so it can't come back after the stop.
+        this.DOKill();
         _ani.gameObject.SetActive(false);
     }
 
@@ -75,7 +79,7 @@ public class StatusController : Singleton<StatusController>
         {
             _ani.gameObject.SetActive(true);
             _ani.state.SetAnimation(0, statusIndex, false);
-        });
+        }).SetTarget(this);
     }
 
     public void ViewRandomStatus()

@@ -26,6 +26,8 @@ public class Loadding : MonoBehaviour
 
     public void Hide()
     {
+        // Stops the text's pulse; the next LoadScene starts it again.
+        this.DOKill();
         gameObject.SetActive(false);
         isLoading = false;
     }
@@ -39,7 +41,7 @@ public class Loadding : MonoBehaviour
     void LoadingTextAnim()
     {
         // Fades toward whichever end is farther, then calls itself again from OnComplete, so the
-        // text pulses until the tween is killed.
+        // text pulses until Hide kills the tween.
         var toAlpha = loading.color.a > 0.5f ? 0 : 1;
         DOTween.To(x =>
         {
@@ -47,6 +49,7 @@ public class Loadding : MonoBehaviour
             color.a = x;
             loading.color = color;
         }, loading.color.a, toAlpha, 0.5f)
+        .SetTarget(this)
         .OnComplete(LoadingTextAnim);
     }
 

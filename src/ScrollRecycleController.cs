@@ -13,7 +13,7 @@ public class ScrollRecycleController : MonoBehaviour, IDragHandler
 {    
     [Header("Ref of scroll")]    
     private List<IItemShowable> _dataShow;//data is show(all items)     
-    private List<List<IItemShowable>> _groupData;    
+    private List<List<IItemShowable>> _groupData = new List<List<IItemShowable>>();    
     public GroupRecycle GroupUse;//item use to clone     
     public List<GroupRecycle> GroupOfItem;//group is show(child of group is item) 
     
@@ -119,7 +119,7 @@ public class ScrollRecycleController : MonoBehaviour, IDragHandler
     }
 
     /// <summary>
-    /// Number of chunks of _itemPerGroup items; valid only after FillData has built _groupData.
+    /// Number of chunks of _itemPerGroup items; 0 until the data is set.
     /// </summary>
     public int NumberTabGroup
     {
@@ -132,11 +132,16 @@ public class ScrollRecycleController : MonoBehaviour, IDragHandler
     }
 
     /// <summary>
-    /// Positions are reset each time the object is enabled, which also sets CurrentIndex to 1.
+    /// Positions are reset each time the object is enabled, which also sets CurrentIndex to 1, and
+    /// the groups are filled again from the start of the data to match them.
     /// </summary>
     private void OnEnable()
     {
         InitPositionVertical();
+        if (_dataShow != null)
+        {
+            DataShow = _dataShow;
+        }
     }
 
     // Update is called once per frame    
@@ -146,7 +151,10 @@ public class ScrollRecycleController : MonoBehaviour, IDragHandler
         _speed = Vector2.MoveTowards(_speed, Vector2.zero, Time.deltaTime);
         // Stops movement at either end: GroupOfItem[2] is the middle of five groups, and movement
         // halts once it passes _limitPosition at the first index or -_limitPosition at the last.
+        // On x, where later data lie to the right, the signs are the other way round.
         if ((_currentIndex <= 0 && GroupOfItem[2].transform.localPosition.y <= _limitPosition && _dir == Direction.Down)        
+         || (_currentIndex <= 0 && GroupOfItem[2].transform.localPosition.x >= -_limitPosition && _dir == Direction.Right)
+         || (_currentIndex >= _groupData.Count - 1 && GroupOfItem[2].transform.localPosition.x <= _limitPosition && _dir == Direction.Left)
          || (_currentIndex >= _groupData.Count - 1 && GroupOfItem[2].transform.localPosition.y >= -_limitPosition && _dir == Direction.Up))        
         {            
             return;        

@@ -44,6 +44,8 @@ public class StatusController : Singleton<StatusController>
     protected override void OnDestroy()
     {
         base.OnDestroy();
+        // A status still waiting to show is dropped with the object.
+        this.DOKill();
         // Listeners are removed here so the dispatcher never calls into a destroyed object.
         EventDispatcher.RemoveListener<GameEvent.OnEndWave>(OnEndWave);
         EventDispatcher.RemoveListener<GameEvent.OnStopGame>(OnStopGame);
@@ -52,6 +54,8 @@ public class StatusController : Singleton<StatusController>
 
     void OnStopGame()
     {
+        // A status still waiting to show is dropped, so it can't come back after the stop.
+        this.DOKill();
         _ani.gameObject.SetActive(false);
     }
 
@@ -75,7 +79,7 @@ public class StatusController : Singleton<StatusController>
         {
             _ani.gameObject.SetActive(true);
             _ani.state.SetAnimation(0, statusIndex, false);
-        });
+        }).SetTarget(this);
     }
 
     public void ViewRandomStatus()
@@ -123,32 +127,43 @@ public class ServerController : MonoBehaviour
     public async void ButtonSave()
     {
         LoadingPage.Instance.OnLoading();
-        _server = SydelioBackend.getInstance();
-        _server.Connect();
-        await _server.LoginWithDeviceUID();
-        PlayerServerInfo data = new PlayerServerInfo();
-        // Both backups write into the same object before one upload.
-        MonoService<GameData>.Instance.PlayerInfo.BackupOnline(ref data);
-        MonoService<GameData>.Instance.CurrentAircraftData.BackupDataOnline(ref data);
-        // ButtonLoad reads the same key, so the two must change together. Anyone can read the
-        // data, but only its owner can write it.
-        await _server.SetPrefObject("SpaceShooterPlayerData", data, ReadPermission.PublicRead, WritePermession.OwnerWrite);
-
-        LoadingPage.Instance.OnHideLoadingCompleted();
+        // The overlay is hidden also when the server fails; the failure is still thrown.
+        try
+        {
+            _server = SydelioBackend.getInstance();
+            _server.Connect();
+            await _server.LoginWithDeviceUID();
+            PlayerServerInfo data = new PlayerServerInfo();
+            // Both backups write into the same object before one upload.
+            MonoService<GameData>.Instance.PlayerInfo.BackupOnline(ref data);
+            MonoService<GameData>.Instance.CurrentAircraftData.BackupDataOnline(ref data);
+            // ButtonLoad reads the same key, so the two must change together. Anyone can read the
+            // data, but only its owner can write it.
+            await _server.SetPrefObject("SpaceShooterPlayerData", data, ReadPermission.PublicRead, WritePermession.OwnerWrite);
+        }
+        finally
+        {
+            LoadingPage.Instance.OnHideLoadingCompleted();
+        }
     }
     public async void ButtonLoad()
     {
         LoadingPage.Instance.OnLoading();
-        _server = SydelioBackend.getInstance();
-        _server.Connect();
-        await _server.LoginWithDeviceUID();
-        PlayerServerInfo storageObject = await _server.GetPrefObject<PlayerServerInfo>("SpaceShooterPlayerData");
-        Debug.Log(storageObject.ToString());
-        MonoService<GameData>.Instance.PlayerInfo.RestoreOnline(storageObject);
-        // Ships and Drones come from the same downloaded object that PlayerInfo restored from.
-        MonoService<GameData>.Instance.CurrentAircraftData.RestoreOnline(storageObject.Ships, storageObject.Drones);
-
-        LoadingPage.Instance.OnHideLoadingCompleted();
+        try
+        {
+            _server = SydelioBackend.getInstance();
+            _server.Connect();
+            await _server.LoginWithDeviceUID();
+            PlayerServerInfo storageObject = await _server.GetPrefObject<PlayerServerInfo>("SpaceShooterPlayerData");
+            Debug.Log(storageObject.ToString());
+            MonoService<GameData>.Instance.PlayerInfo.RestoreOnline(storageObject);
+            // Ships and Drones come from the same downloaded object that PlayerInfo restored from.
+            MonoService<GameData>.Instance.CurrentAircraftData.RestoreOnline(storageObject.Ships, storageObject.Drones);
+        }
+        finally
+        {
+            LoadingPage.Instance.OnHideLoadingCompleted();
+        }
     }
 
 

@@ -474,9 +474,12 @@ namespace Host
                 }
                 if (boss is Boss11)
                 {
-                    // Its parts come off: two levels below the root, each with a body.
+                    // Its parts come off: two levels below the root, each with a body that falls when
+                    // the part breaks off.
                     var part = Part(AddChild(root, "Parts"), "Part", 2f, typeof(Boss11TriggerDamage));
-                    part.AddComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
+                    var body = part.AddComponent<Rigidbody2D>();
+                    body.bodyType = RigidbodyType2D.Kinematic;
+                    SetField(part.GetComponent<Boss11TriggerDamage>(), "_rigid", body);
                 }
                 else
                 {

@@ -87,13 +87,15 @@ public class Boss : MonoBehaviour
         EnemyBase.NoDam = true;
         EnemyBase.InitHp(MonoService<GameData>.Instance.EnemiesData.Datas[EnemyBase.Index]);
         EnemyBase.AddHealthExtraBossBattleMode(_healthExtra);
-        // This adds the listener on every enable, and nothing shown here removes it.
+        // Added on every enable; EnemyBase drops its killed listeners on disable, so each life
+        // has this one.
         EnemyBase.AddOnKilledListener(OnEnemyDie);
         if (Anim && Anim.state != null) Anim.state.SetAnimation(0, AppearAnim, true);
         if (MaterialSkin) MaterialSkin.color = Color.white;
         // Puts back the un-flashed material in case the boss was disabled while a hit flash was
-        // still running.
+        // still running, and lets the next hit flash again.
         if (MaterialSkin) MaterialSkin.SetColor("_Black", Color.black);
+        _effectTakeDamage = false;
     }
 
     private void OnDisable()

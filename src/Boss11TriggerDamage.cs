@@ -18,6 +18,8 @@ public class Boss11TriggerDamage : EnemyTriggerDam
     private float _fullHp, _currentHp;
 
     private Transform _trans;
+    private Transform _parent;
+    private Vector3 _localPosition;
 
 	private void Reset()
 	{
@@ -51,7 +53,17 @@ public class Boss11TriggerDamage : EnemyTriggerDam
         {
             EnemyBase = transform.parent.parent.GetComponent<EnemyBase>();
         }
-        // Init reattaches the part: kinematic again, base layer, full share of health restored.
+        if (!_parent)
+        {
+            _parent = transform.parent;
+            _localPosition = transform.localPosition;
+        }
+        // Init reattaches the part: back in its place on the boss and shown, kinematic and still
+        // again, base layer, full share of health restored.
+        transform.SetParent(_parent);
+        transform.localPosition = _localPosition;
+        gameObject.SetActive(true);
+        _rigid.velocity = Vector2.zero;
         _rigid.bodyType = RigidbodyType2D.Kinematic;
         gameObject.layer = _baseLayer;
         _fullHp = EnemyBase.Hp * _percentHp / 100;

@@ -133,6 +133,39 @@ public class PlayTests
     }
 
     [Fact]
+    public void ABossBackFromThePoolFlashesOnHitsAndHasItsBrokenPartBackInPlace()
+    {
+        var pool = Singleton<EnemyPool>.Instance;
+        // Boss 1 is hit, and a lost level takes it off while it flashes; back, a hit flashes it again.
+        var boss = pool.SpawnBoss(0).GetComponent<Boss>();
+        var body = boss.GetComponentInChildren<EnemyTriggerDam>();
+        EngineLoop.Frame(0.02f);
+        boss.StartAttack();
+        body.TakeDamage(1);
+        EngineLoop.Frame(0.02f);
+        pool.Pool.DespawnAll();
+        Assert.Same(boss, pool.SpawnBoss(0).GetComponent<Boss>());
+        boss.StartAttack();
+        body.TakeDamage(1);
+        Assert.NotEqual(Color.black, boss.MaterialSkin.GetColor("_Black"));
+
+        // Boss 11's part breaks off as it dies and falls away; back, the boss has it on, in its place.
+        boss = pool.SpawnBoss(2).GetComponent<Boss>();
+        var part = boss.GetComponentInChildren<Boss11TriggerDamage>();
+        var place = part.transform.localPosition;
+        EngineLoop.Frame(0.02f);
+        boss.StartAttack();
+        part.TakeDamage(1000);
+        EngineLoop.Run(3f);
+        Assert.False(part.gameObject.activeSelf);
+        Assert.Same(boss, pool.SpawnBoss(2).GetComponent<Boss>());
+        boss.transform.position = new Vector3(1, 2);
+        EngineLoop.Run(0.5f);
+        Assert.True(part.gameObject.activeInHierarchy);
+        Assert.True(Vector2.Distance(boss.transform.position + place, part.transform.position) < 0.01f);
+    }
+
+    [Fact]
     public void AShipHitByABossBulletWithNoLifeLeftLosesTheLevelAndTheMapComesBack()
     {
         PlayFromTheMap(6);

@@ -38,6 +38,8 @@ namespace UnityEngine
 
         public void SetColor(string name, Color value) => _colors[name] = value;
 
+        public Color GetColor(string name) => _colors.TryGetValue(name, out var value) ? value : default;
+
         public void SetTextureOffset(string name, Vector2 value) => _offsets[name] = value;
 
         public Vector2 GetTextureOffset(string name) => _offsets.TryGetValue(name, out var value) ? value : Vector2.zero;

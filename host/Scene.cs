@@ -491,6 +491,10 @@ namespace Host
                     root.AddComponent<Boss12Event>();
                     foreach (var laser in root.GetComponentsInChildren<LaserScript>(true))
                         SetField(laser, "_layerMask", (LayerMask)(1 << PlayerLayer));
+                    // It idles a second between attacks; its animations are named after their fields.
+                    boss12.timePerAttack = 1;
+                    foreach (var name in new[] { "IdleAnim", "AppearAnim", "Attack1Anim", "Attack2Anim", "Attack3Anim", "Attack4Anim", "_normalLoop", "_laserLoop" })
+                        SetField(boss12, name, name);
                 }
                 if (boss is Boss13 boss13)
                 {

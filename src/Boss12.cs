@@ -72,12 +72,12 @@ public class Boss12 : Boss
 	{
         base.Start();
         StartCoroutine(SetAttack());
-        // Every finished animation other than the two loops starts the next attack cycle; the
-        // loops never complete on their own, so their shooting coroutines restart the cycle
-        // instead.
+        // Every finished animation other than the idle and the two loops starts the next attack
+        // cycle; the idle's wait and the loops' shooting coroutines restart the cycle instead, so
+        // the ends of their loops start none.
         Anim.AnimationState.Complete += delegate (TrackEntry entry)
         {
-            if (entry.animation.Name != _normalLoop && entry.animation.name != _laserLoop)
+            if (entry.animation.Name != _normalLoop && entry.animation.name != _laserLoop && entry.animation.Name != IdleAnim)
             {
                 Debug.Log("End ani " + entry.animation.Name + "|entry:" + entry.trackIndex);
                 StartCoroutine(SetAttack());

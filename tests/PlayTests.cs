@@ -166,6 +166,20 @@ public class PlayTests
     }
 
     [Fact]
+    public void Boss12StartsOneAttackAfterItsIdleHoweverOftenTheIdleLoops()
+    {
+        var boss = Singleton<EnemyPool>.Instance.SpawnBoss(3).GetComponent<Boss12>();
+        EngineLoop.Run(0.5f);
+        Assert.Equal("IdleAnim", boss.Anim.AnimationName);
+        boss.Anim.state.RaiseComplete(0);
+        EngineLoop.Run(0.7f);
+        var attack = boss.Anim.state.GetCurrent(0);
+        Assert.NotEqual("IdleAnim", attack.animation.Name);
+        EngineLoop.Run(0.5f);
+        Assert.Same(attack, boss.Anim.state.GetCurrent(0));
+    }
+
+    [Fact]
     public void AShipHitByABossBulletWithNoLifeLeftLosesTheLevelAndTheMapComesBack()
     {
         PlayFromTheMap(6);

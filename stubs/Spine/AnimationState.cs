@@ -71,7 +71,11 @@ namespace Spine
             Event?.Invoke(entry, new Event(new EventData(eventName)));
         }
 
-        internal TrackEntry GetCurrent(int trackIndex)
+        // The stand-in's, not Spine's: blank art has no length, so a test ends a loop of the track's
+        // current entry as the art would.
+        public void RaiseComplete(int trackIndex) => Complete?.Invoke(GetCurrent(trackIndex));
+
+        public TrackEntry GetCurrent(int trackIndex)
         {
             while (tracks.Count <= trackIndex) tracks.Add(null);
             return tracks[trackIndex];

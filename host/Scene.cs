@@ -472,6 +472,8 @@ namespace Host
                     var value = GetField(boss, field);
                     EnemyBullet(value is Transform t ? t.gameObject : (GameObject)value, mover);
                 }
+                // Boss 10's missiles follow the ship for two seconds.
+                if (boss is Boss10) SetField(((Transform)GetField(boss, "_bulletAttack1")).GetComponent<EnemyHomeMissing>(), "_timerFollowPlayer", 2f);
                 if (boss is Boss11)
                 {
                     // Its parts come off: two levels below the root, each with a body that falls when

@@ -29,8 +29,7 @@ public class EnemyHomeMissing : EnemyBulletMoveDirect
 
     void FollowPlayer()
     {
-        // The direction already has speed in it and base multiplies again, so real speed is
-        // MoveSpeed squared.
-        MoveDirect = (_target.position - Trans.position).normalized * MoveSpeed;
+        // A unit direction: base multiplies it by MoveSpeed.
+        MoveDirect = (_target.position - Trans.position).normalized;
     }
 }

@@ -180,6 +180,20 @@ public class PlayTests
     }
 
     [Fact]
+    public void ABossMissileFollowsTheShipAtItsOwnSpeed()
+    {
+        var boss = Singleton<EnemyPool>.Instance.SpawnBoss(1);
+        // Spawned as Boss 10's first attack spawns it, at that attack's speed.
+        var missile = Singleton<EnemyBulletPool>.Instance.Pool.Spawn(boss.GetComponentInChildren<EnemyHomeMissing>(true).gameObject).GetComponent<EnemyHomeMissing>();
+        missile.MoveSpeed = 2;
+        missile.transform.position = new Vector3(2, 3);
+        var ship = PlayerController.Instance.transform;
+        var distance = Vector2.Distance(ship.position, missile.transform.position);
+        EngineLoop.Frame(0.1f);
+        Assert.InRange(distance - Vector2.Distance(ship.position, missile.transform.position), 0.19f, 0.21f);
+    }
+
+    [Fact]
     public void AShipHitByABossBulletWithNoLifeLeftLosesTheLevelAndTheMapComesBack()
     {
         PlayFromTheMap(6);

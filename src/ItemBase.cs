@@ -45,7 +45,11 @@ public class ItemBase : MonoBehaviour
                     }
                 }
             }
-            // If no other ship is owned, listIndex is empty and indexing it throws.
+            // With no other ship owned, the item is the current ship's.
+            if (listIndex.Count == 0)
+            {
+                listIndex.Add(Service<GamePlayState>.Instance.CurPlayerIndex);
+            }
             var rd = Random.Range(0, listIndex.Count);
             id = listIndex[rd] + 2;
         }

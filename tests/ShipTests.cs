@@ -77,13 +77,11 @@ public class ShipTests
     [Fact]
     public void PickupsRaiseTheBulletLevelToTenStartTheSuperAndChangeTheShip()
     {
-        Data.CurrentAircraftData.BuyShip(1, true);
         // The ship has just started to fire; none of its bullets has left the screen yet.
         PlayLevel1(2.05f);
-        var items = Singleton<ItemPool>.Instance;
         void Drop(int id)
         {
-            var item = items.SpawnItem();
+            var item = Singleton<ItemPool>.Instance.SpawnItem();
             item.SetItem(id);
             item.transform.position = Player.transform.position + Vector3.up;
             EngineLoop.Frame(1f / 60f);
@@ -95,6 +93,12 @@ public class ShipTests
             for (int before = bullets.Count(); ; EngineLoop.Frame(1f / 60f))
                 if (bullets.Count() != before) return bullets.Count() - before;
         }
+
+        // With no other ship owned, a ship pickup keeps the ship.
+        Drop((int)ItemID.Ship);
+        Assert.Equal(0, Player.CurPlayer.PlayerIndex);
+        Data.CurrentAircraftData.BuyShip(1, true);
+        PlayLevel1(2.05f);
 
         Drop((int)ItemID.Bullet);
         Assert.Equal(1, Player.CurPlayer.BulletLevel);

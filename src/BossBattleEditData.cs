@@ -34,6 +34,7 @@ public class BossBattleEditData : ScriptableObject
 /// <summary>
 /// Tuning fields common to every boss. Each subclass adds its boss's own per-type settings.
 /// </summary>
+[System.Serializable]
 public class BossBattleEditDataBase
 {
     /// <summary>

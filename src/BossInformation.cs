@@ -24,10 +24,7 @@ public class BossInformation : ScriptableObject
     }
 }
 
-/// <summary>
-/// Not marked Serializable, so its fields are serialized only through the derived Boss*Data
-/// classes, which are.
-/// </summary>
+[System.Serializable]
 public class BossDataBase {
     public int Key;
     public string NameBoss;

@@ -43,9 +43,13 @@ public class BulletSlowDown : EnemyBulletMove
             {
                 return;
             }
-            // Subtracted once per frame, not per second, and it can undershoot the minimum: speed
-            // 3, step 1.5, minimum 2 ends at 1.5.
-            _currentSpeed -= _perSlow;
+            // Slows by _perSlow a second and stops at the minimum: speed 3, 1.5 a second, minimum
+            // 2 ends at 2.
+            _currentSpeed -= _perSlow * Time.deltaTime;
+            if (_currentSpeed < _minSlow)
+            {
+                _currentSpeed = _minSlow;
+            }
         }
     }
 }

@@ -20,7 +20,7 @@ public class EnemyHorizonBullet : EnemyBulletMove
     public override void Update()
     {
         //Ex1: how trans in x,y direction  - use Translate or add position when move
-        Trans.Translate((-Trans.up * MoveSpeed + Trans.right) * Time.deltaTime);
+        Trans.Translate((Vector3.down * MoveSpeed + Vector3.right) * Time.deltaTime);
 
         //Ex2: how rotate  - use Rotate
         Trans.Rotate(-Vector3.back, _speedRotate * Time.deltaTime);

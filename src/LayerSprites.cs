@@ -32,9 +32,9 @@ public class LayerSprites : MonoBehaviour
                 _curIndex = 0;
             }
 
-            // Example: texture height 512, 8 sprites, index 3 gives offset 192. Reading material
-            // gives this renderer its own copy.
-            _line.material.mainTextureOffset = new Vector2(_line.material.mainTextureOffset.x, (float)(_curIndex * _line.material.mainTexture.height) / _numSprites);
+            // The offset is a share of the texture: 8 sprites, index 3 gives offset 0.375. Reading
+            // material gives this renderer its own copy.
+            _line.material.mainTextureOffset = new Vector2(_line.material.mainTextureOffset.x, (float)_curIndex / _numSprites);
         }
     }
     void UpdateLaserAnim2()
@@ -50,7 +50,7 @@ public class LayerSprites : MonoBehaviour
             }
 
             // sharedMaterial changes every renderer using that material, not just this line.
-            _line.sharedMaterial.mainTextureOffset = new Vector2(_line.sharedMaterial.mainTextureOffset.x, (float)(_curIndex * _line.sharedMaterial.mainTexture.height) / _numSprites);
+            _line.sharedMaterial.mainTextureOffset = new Vector2(_line.sharedMaterial.mainTextureOffset.x, (float)_curIndex / _numSprites);
         }
     }
 }

@@ -118,12 +118,12 @@ public class DropGiftBBController : MonoBehaviour
     {
         for (int i = 0; i < gifts.Count; i++)
         {
-            // Copy of i so each callback hides its own gift rather than the loop's final index.
+            // Copy of i so each callback destroys its own gift rather than the loop's final index.
             var index = i;
             // Targets the player's position at the moment the tween starts; later player movement
             // is not followed.
             gifts[i].transform.DOMove(player.position, time).SetEase(Ease.InOutSine).OnComplete(() => {
-                gifts[index].gameObject.SetActive(false);
+                Destroy(gifts[index].gameObject);
             });
         }
     }

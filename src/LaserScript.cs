@@ -33,8 +33,10 @@ public class LaserScript : MonoBehaviour
 
     void OnEnable()
     {
-        // Pooled lasers reset on enable so a reused one does not fire or show any lines at once.
+        // Pooled lasers reset on enable so a reused one does not aim, fire or show any lines at
+        // once.
         isActive = false;
+        rotating = false;
         Warning.gameObject.SetActive(false);
         Laser.gameObject.SetActive(false);
     }

@@ -473,11 +473,16 @@ namespace Host
                     var value = GetField(boss, field);
                     EnemyBullet(value is Transform t ? t.gameObject : (GameObject)value, mover);
                 }
+                // Boss 10's missiles follow the ship for two seconds.
+                if (boss is Boss10) SetField(((Transform)GetField(boss, "_bulletAttack1")).GetComponent<EnemyHomeMissing>(), "_timerFollowPlayer", 2f);
                 if (boss is Boss11)
                 {
-                    // Its parts come off: two levels below the root, each with a body.
+                    // Its parts come off: two levels below the root, each with a body that falls when
+                    // the part breaks off.
                     var part = Part(AddChild(root, "Parts"), "Part", 2f, typeof(Boss11TriggerDamage));
-                    part.AddComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
+                    var body = part.AddComponent<Rigidbody2D>();
+                    body.bodyType = RigidbodyType2D.Kinematic;
+                    SetField(part.GetComponent<Boss11TriggerDamage>(), "_rigid", body);
                 }
                 else
                 {
@@ -489,6 +494,10 @@ namespace Host
                     root.AddComponent<Boss12Event>();
                     foreach (var laser in root.GetComponentsInChildren<LaserScript>(true))
                         SetField(laser, "_layerMask", (LayerMask)(1 << PlayerLayer));
+                    // It idles a second between attacks; its animations are named after their fields.
+                    boss12.timePerAttack = 1;
+                    foreach (var name in new[] { "IdleAnim", "AppearAnim", "Attack1Anim", "Attack2Anim", "Attack3Anim", "Attack4Anim", "_normalLoop", "_laserLoop" })
+                        SetField(boss12, name, name);
                 }
                 if (boss is Boss13 boss13)
                 {

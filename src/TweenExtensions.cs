@@ -12,7 +12,7 @@ public static class TweenExtensions
     /// Moves the Rigidbody2D with MovePosition instead of writing the transform, so physics sees
     /// the motion. The target must have a Rigidbody2D.
     /// </summary>
-    public static TweenerCore<Vector3, Path, PathOptions> DOPathBody(this Transform target, Vector3[] path, float duration, PathType pathType = PathType.Linear, PathMode pathMode = PathMode.Ignore, int resolution = 10, Nullable<Color> gizmoColor = null)
+    public static TweenerCore<Vector3, Path, PathOptions> DOPathBody(this Transform target, Vector3[] path, float duration, PathType pathType = PathType.Linear, PathMode pathMode = PathMode.Ignore, int resolution = 10, Color? gizmoColor = null)
     {
         // Resolution below 1 is raised to 1.
         if (resolution < 1) resolution = 1;

@@ -52,9 +52,7 @@ namespace Sydelio
         /// </summary>
         public LevelData GetLvlById(int id)
         {
-            var levelData = ResourceLogger.Load<LevelData>("Levels/Level " + (id + 1).ToString("00"));
-
-            return levelData;
+            return ResourceLogger.Load<LevelData>("Levels/Level " + (id + 1).ToString("00"));
         }
     }
 }

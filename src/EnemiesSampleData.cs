@@ -16,8 +16,7 @@ public class EnemiesSampleData : ScriptableObject {
 	private void LoadEnemies() {
 		Enemies.Clear();
 		for (int i = 0; i < 46; i++) {
-			var enemyGos = Resources.Load<GameObject>("Prefabs/Enemies/Enemy" + (i + 1));
-			Enemies.Add(enemyGos);
+			Enemies.Add(Resources.Load<GameObject>("Prefabs/Enemies/Enemy" + (i + 1)));
 		}
 	}
 

@@ -72,13 +72,13 @@ public class StatusController : Singleton<StatusController>
         _aniNames = _ani.Skeleton.data.animations.Select(s => s.Name).ToList();
     }
 
-    public void ViewStatus(string statusIndex)
+    public void ViewStatus(string animationName)
     {
         // The animation shows 0.8 seconds after the call, not at once.
         DOVirtual.DelayedCall(0.8f, () =>
         {
             _ani.gameObject.SetActive(true);
-            _ani.state.SetAnimation(0, statusIndex, false);
+            _ani.state.SetAnimation(0, animationName, false);
         }).SetTarget(this);
     }
 

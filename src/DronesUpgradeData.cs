@@ -13,9 +13,9 @@ public class DronesUpgradeData : ScriptableObject
     /// <summary>
     /// Exact, case-sensitive name match; returns -1 when no drone has that name.
     /// </summary>
-    public int GetIndex(string shipName)
+    public int GetIndex(string droneName)
     {
-        return Drones.FindIndex(ship => string.Compare(ship.Name, shipName,
+        return Drones.FindIndex(drone => string.Compare(drone.Name, droneName,
                                     StringComparison.Ordinal) == 0);
     }
 }

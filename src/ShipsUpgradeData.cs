@@ -72,12 +72,12 @@ public class ShipUpgradeData
     /// </summary>
     public new string ToString(int level)
     {
-        string bonus = string.Empty;
+        string description = string.Empty;
         string info = string.Empty;
 
         if (level == -1)
         {
-            bonus = Description;
+            description = Description;
             info = $"Base power: {CombatPower}";
         }
         else
@@ -86,7 +86,7 @@ public class ShipUpgradeData
             info = $"{(level >= Levels.Count ? "Power: " : "Next power: ")}{levelData.CombatPower}";
         }
 
-        return bonus + "\n" + info;
+        return description + "\n" + info;
     }
 
     /// <summary>

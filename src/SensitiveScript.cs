@@ -17,9 +17,9 @@ public class SensitiveScript : MonoBehaviour
         _slider.minValue = 1f;
         _slider.maxValue = 2f;
         _slider.value = GameConfig.Sensitive;
-        _slider.onValueChanged.AddListener((arg0 =>
+        _slider.onValueChanged.AddListener((value =>
         {
-            GameConfig.Sensitive = arg0;
+            GameConfig.Sensitive = value;
             // Outside gameplay there is no player, so only the config value changes and the player
             // reads it later.
             if (PlayerController.Instance != null)

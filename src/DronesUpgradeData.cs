@@ -67,17 +67,17 @@ public class DroneUpgradeData
         var destription = "";
         // Display depends on the current game type: combat power in CombatPower mode, damage
         // otherwise.
-        var show        = Service<GamePlayState>.Instance.TypeGame == TypeGame.CombatPower;
+        var showPower   = Service<GamePlayState>.Instance.TypeGame == TypeGame.CombatPower;
         var additional  = string.Empty;
         if (level == -1)
         {
             destription = Description;
-            additional  = show ? "Base power: " + CombatPower : "Base damage: " + BulletDame * 100;
+            additional  = showPower ? "Base power: " + CombatPower : "Base damage: " + BulletDame * 100;
         }
         else
         {
             var data = Levels[level >= Levels.Count ? Levels.Count - 1 : level];
-            additional = show
+            additional = showPower
                              ? (level >= Levels.Count ? "Power: " : "Next power: ") + data.CombatPower
                              : (level >= Levels.Count ? "Damage: " : "Next damage: ") + data.Dam * 100;
         }

@@ -13,9 +13,9 @@ public class DronesUpgradeData : ScriptableObject
     /// <summary>
     /// Exact, case-sensitive name match; returns -1 when no drone has that name.
     /// </summary>
-    public int GetIndex(string shipName)
+    public int GetIndex(string droneName)
     {
-        return Drones.FindIndex(ship => string.Compare(ship.Name, shipName,
+        return Drones.FindIndex(drone => string.Compare(drone.Name, droneName,
                                     StringComparison.Ordinal) == 0);
     }
 }
@@ -67,17 +67,17 @@ public class DroneUpgradeData
         var destription = "";
         // Display depends on the current game type: combat power in CombatPower mode, damage
         // otherwise.
-        var show        = Service<GamePlayState>.Instance.TypeGame == TypeGame.CombatPower;
+        var showPower   = Service<GamePlayState>.Instance.TypeGame == TypeGame.CombatPower;
         var additional  = string.Empty;
         if (level == -1)
         {
             destription = Description;
-            additional  = show ? "Base power: " + CombatPower : "Base damage: " + BulletDame * 100;
+            additional  = showPower ? "Base power: " + CombatPower : "Base damage: " + BulletDame * 100;
         }
         else
         {
             var data = Levels[level >= Levels.Count ? Levels.Count - 1 : level];
-            additional = show
+            additional = showPower
                              ? (level >= Levels.Count ? "Power: " : "Next power: ") + data.CombatPower
                              : (level >= Levels.Count ? "Damage: " : "Next damage: ") + data.Dam * 100;
         }

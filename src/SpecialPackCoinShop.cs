@@ -78,12 +78,12 @@ public class SpecialPackCoinShop : MonoBehaviour
                     _newPrice.text = iapValue.localizedPriceString;
 
                     char symbol = MonoService<UnityIap>.Instance.GetLocalPrice(_package.Iap, 0, "$", "USD").symbol;
-                    // Here oldPrice holds the current local price; the value divided by the factor
+                    // Here price holds the current local price; the value divided by the factor
                     // is the struck-through higher price.
-                    decimal oldPrice = iapValue.localizedPrice;
+                    decimal price = iapValue.localizedPrice;
                     float salePercent = _package.Sale.Equals(string.Empty) ? 1 : 1 - float.Parse(_package.Sale.Substring(0, _package.Sale.Length - 1)) / 100;
-                    float newPrice = (float)oldPrice / salePercent;
-                    _oldPrice.text = symbol + " " + newPrice.ToString("###,##0.##"); ;
+                    float oldPrice = (float)price / salePercent;
+                    _oldPrice.text = symbol + " " + oldPrice.ToString("###,##0.##"); ;
                 }
                 _sale.SetActive(!_package.Sale.Equals(string.Empty));
                 _saleNumber.text = _package.Sale;

@@ -116,12 +116,12 @@ public class SpecialPage : PageBase
         SizeFitter.enabled = true;
     }
 
-    void ChangeAnimButton(Image panelUse, List<Image> panelClose)
+    void ChangeAnimButton(Image buttonUse, List<Image> buttonClose)
     {
-        panelUse.DOSetSizeFollowWidth(150, TimeCloseAndOpen * 2).SetEase(Ease.OutCubic);
-        panelUse.DOColor(Color.white, TimeCloseAndOpen * 2);
-        panelClose.ForEach(image => image.DOSetSizeFollowWidth(120, TimeCloseAndOpen * 2).SetEase(Ease.OutCubic));
-        panelClose.ForEach(image => image.DOColor(ColorDeselect, TimeCloseAndOpen * 2));
+        buttonUse.DOSetSizeFollowWidth(150, TimeCloseAndOpen * 2).SetEase(Ease.OutCubic);
+        buttonUse.DOColor(Color.white, TimeCloseAndOpen * 2);
+        buttonClose.ForEach(image => image.DOSetSizeFollowWidth(120, TimeCloseAndOpen * 2).SetEase(Ease.OutCubic));
+        buttonClose.ForEach(image => image.DOColor(ColorDeselect, TimeCloseAndOpen * 2));
     }
 
     void OpenPanelAnim(float baseSize)
@@ -149,10 +149,10 @@ public class SpecialPage : PageBase
 
     void DeselectAnimAll()
     {
-        var temp = ItemTabs.ToList();
-        temp.ForEach(image => image.DOSetSizeFollowWidth(120, TimeCloseAndOpen));
-        temp.ForEach(image => image.DOColor(ColorDeselect, TimeCloseAndOpen));
-        temp.ForEach(image => image.DOFade(0, TimeCloseAndOpen));
+        var tabs = ItemTabs.ToList();
+        tabs.ForEach(image => image.DOSetSizeFollowWidth(120, TimeCloseAndOpen));
+        tabs.ForEach(image => image.DOColor(ColorDeselect, TimeCloseAndOpen));
+        tabs.ForEach(image => image.DOFade(0, TimeCloseAndOpen));
     }
 
     /// <summary>

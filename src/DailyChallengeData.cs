@@ -15,8 +15,7 @@ public class DailyChallengeData : ScriptableObject
 	/// </summary>
 	public int RandomLvl(int index){
 		var data = LsChallenge[index];
-		int lvl = UnityEngine.Random.Range(data.MinLvl, data.MaxLvl + 1);
-		return lvl;
+		return UnityEngine.Random.Range(data.MinLvl, data.MaxLvl + 1);
 	}
 }
 

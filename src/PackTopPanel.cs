@@ -53,7 +53,7 @@ public class PackTopPanel : MonoBehaviour
         _shipFrame.sprite = decor.ShipFrame;
 
         // The first two types get only the bonus reward; the others also show their drone.
-        if ((int)type < 2)
+        if (type < PackType.ChampionPack)
         {
             SetActiveBonus(true, false);
             _oneItem.SetItem(packData.BonusReward.Icon, packData.BonusReward.Number, true);

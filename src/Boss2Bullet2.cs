@@ -72,10 +72,10 @@ public class Boss2Bullet2 : MonoBehaviour
                 if (_startTime >= _delayActive)
                 {
                     _isActive = true;
-                    foreach (var angle in _lasers)
+                    foreach (var laser in _lasers)
                     {
-                        angle.Duration = Duration;
-                        StartCoroutine(angle.ShowLaser());
+                        laser.Duration = Duration;
+                        StartCoroutine(laser.ShowLaser());
                     }
                 }
             }

@@ -35,15 +35,15 @@ public class EnemyPool : SpaceShooter.BasePool<EnemyPool>
         foreach (var kv in containers)
         {
             var container = kv.Value;
-            var drones = container.GetSpawnedEnumerable();
-            foreach (var drone in drones)
+            var enemies = container.GetSpawnedEnumerable();
+            foreach (var enemy in enemies)
             {
-                if (predicate == null || predicate(drone))
+                if (predicate == null || predicate(enemy))
                 {
                     // Distance is 2D, so z is ignored; on a tie the earlier instance is kept.
-                    if (closest == null || Vector2.Distance(drone.transform.position, position) < Vector2.Distance(position, closest.transform.position))
+                    if (closest == null || Vector2.Distance(enemy.transform.position, position) < Vector2.Distance(position, closest.transform.position))
                     {
-                        closest = drone;
+                        closest = enemy;
                     }
                 }
             }

@@ -12,9 +12,9 @@ public class EnemyHorizonBullet : EnemyBulletMove
         // Subtracts 90 so the sprite's up axis lines up with direct.
         Trans.eulerAngles = Vector3.forward * (GameHelper.GetAngle(direct) - 90f);
     }
-    public override void SetDirect(float direct)
+    public override void SetDirect(float angle)
     {
-        Trans.eulerAngles = Vector3.forward * direct;
+        Trans.eulerAngles = Vector3.forward * angle;
     }
 
     public override void Update()

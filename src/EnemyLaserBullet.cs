@@ -15,13 +15,13 @@ public class EnemyLaserBullet : EnemyBulletMoveDirect
     public override void Update()
     {
         base.Update();
-        var temp2 = _line.GetPosition(1);
-        if (temp2.magnitude < _distance)
+        var lineEnd = _line.GetPosition(1);
+        if (lineEnd.magnitude < _distance)
         {
             float temp1 = MoveDirect.magnitude * Time.deltaTime;
             // The line grows at ten times the squared direction size until it reaches _distance.
-            temp2.y += temp1 * MoveDirect.magnitude * 10f;
-            _line.SetPosition(1, temp2);
+            lineEnd.y += temp1 * MoveDirect.magnitude * 10f;
+            _line.SetPosition(1, lineEnd);
         }
     }
 }

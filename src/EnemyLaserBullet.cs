@@ -18,9 +18,8 @@ public class EnemyLaserBullet : EnemyBulletMoveDirect
         var lineEnd = _line.GetPosition(1);
         if (lineEnd.magnitude < _distance)
         {
-            float temp1 = MoveDirect.magnitude * Time.deltaTime;
             // The line grows at ten times the squared direction size until it reaches _distance.
-            lineEnd.y += temp1 * MoveDirect.magnitude * 10f;
+            lineEnd.y += MoveDirect.magnitude * Time.deltaTime * MoveDirect.magnitude * 10f;
             _line.SetPosition(1, lineEnd);
         }
     }

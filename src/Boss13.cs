@@ -277,7 +277,7 @@ public class Boss13 : Boss
 
     private void CreateCandy()
     {
-        var bullet = TargetAtkBullet(_rightHand, _candyBullet, _atkCandy);
+        TargetAtkBullet(_rightHand, _candyBullet, _atkCandy);
     }
 
     private IEnumerator CreateAoeBall(Boss13Gun gun)

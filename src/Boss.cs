@@ -131,7 +131,7 @@ public class Boss : MonoBehaviour
         {
             ItemBase item = Sydelio.Common.Singleton<ItemPool>.Instance.SpawnItem();
             item.transform.position = transform.position + new Vector3(Random.Range(-2f, 2f), Random.Range(-2f, 2f));
-            item.SetItem(1);
+            item.SetItem((int)ItemID.Power);
             // Counts down to zero so Update can trigger the next threshold.
             _numItem--;
             yield return Yielders.Get(.5f);

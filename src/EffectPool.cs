@@ -14,7 +14,7 @@ public class EffectPool : SpaceShooter.BasePool<EffectPool>
     public Transform ShowWarningWave(Vector3 position)
     {
         // Only x is forced to a screen edge; y and z keep the given position.
-        var pool = Pool.Spawn(warningWavePrefab).transform;
+        var warningWave = Pool.Spawn(warningWavePrefab).transform;
         var width = Service<CameraService>.Instance.GetWidth();
         // Left half of the view pins the warning to the left edge at -width; zero or right pins it
         // to +width, where width is half the camera view.
@@ -26,7 +26,7 @@ public class EffectPool : SpaceShooter.BasePool<EffectPool>
         {
             position.x = width;
         }
-        pool.position = position;
-        return pool;
+        warningWave.position = position;
+        return warningWave;
     }
 }

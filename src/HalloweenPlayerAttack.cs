@@ -28,11 +28,11 @@ public class HalloweenPlayerAttack : PlayerAttack
     public override void AttackByButtlet()
     {
         // Halloween mode always uses rank row 0; other modes use the ship's 1-based Rank minus 1.
-        var shipId =Service<GamePlayState>.Instance.ModePlay == ModePlay.Halloween ? 0 : MonoService<GameData>.Instance.CurrentAircraftData.Ships[PlayerIndex].Rank - 1;
-        var buttletsInfo = BulletLevelsPositionData.BulletLvlByRank[shipId].LvlPosInfors[BulletLevel].Infors;
+        var rank =Service<GamePlayState>.Instance.ModePlay == ModePlay.Halloween ? 0 : MonoService<GameData>.Instance.CurrentAircraftData.Ships[PlayerIndex].Rank - 1;
+        var buttletsInfo = BulletLevelsPositionData.BulletLvlByRank[rank].LvlPosInfors[BulletLevel].Infors;
 
         // The fire rate is reloaded from the current level on every volley.
-        FireRate = BulletLevelsPositionData.BulletLvlByRank[shipId].LvlPosInfors[BulletLevel].FireRate;
+        FireRate = BulletLevelsPositionData.BulletLvlByRank[rank].LvlPosInfors[BulletLevel].FireRate;
 
         for (int i = 0; i < buttletsInfo.Count; i++)
         {

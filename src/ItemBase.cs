@@ -30,7 +30,7 @@ public class ItemBase : MonoBehaviour
         HalloweenData halloween = MonoService<GameData>.Instance.HalloweenData;
         var index = 0;
        
-        if(id == 2)
+        if(id == (int)ItemID.Ship)
         {
             var listShip = MonoService<GameData>.Instance.CurrentAircraftData.Ships;
             var listIndex = new System.Collections.Generic.List<int>();
@@ -56,7 +56,7 @@ public class ItemBase : MonoBehaviour
 
         // Id 3 is set up again on every call, since the drawn item may differ even when the id has
         // not changed.
-        if(id == 3)
+        if(id == (int)ItemID.HalloweenItem)
         {
             index = halloween.GetItem(Singleton<HalloweenModeController>.Instance.waves);
             _icon.sprite = halloween.itemInfor[index].Icon;
@@ -67,7 +67,7 @@ public class ItemBase : MonoBehaviour
         if (_curId != id)
         {
             _curId = id;
-            if (_curId == 3)
+            if (_curId == (int)ItemID.HalloweenItem)
             {
                 _icon.sprite = halloween.itemInfor[index].Icon;
                 GetComponent<HalloweenItem>().type = index;

@@ -74,11 +74,11 @@ public class Player5Attack : PlayerAttack
             else
             {
                 //only fire bullet style have 4 bullets
-                float posZ = _lsLasers[i].transform.eulerAngles.z;
+                float angleZ = _lsLasers[i].transform.eulerAngles.z;
                 // This turns the z angle into a local up vector; at 90 degrees it gives (-1, 0),
                 // pointing left.
                 Vector2 directionVector =
-                    new Vector2(-Mathf.Sin(posZ * Mathf.Deg2Rad), Mathf.Cos(posZ * Mathf.Deg2Rad));
+                    new Vector2(-Mathf.Sin(angleZ * Mathf.Deg2Rad), Mathf.Cos(angleZ * Mathf.Deg2Rad));
                 _lsLaserHit[i] = Physics2D.BoxCast(_lsStartBox[i], _lsSizeBox[i], 0, directionVector, 15f, _layerEnemy);
             }
 

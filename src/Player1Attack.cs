@@ -114,10 +114,10 @@ public class Player1Attack : PlayerAttack
                 float length = pos1.y;
 
                 Vector2 pointHit = transform.position;
-                const float numberEfx = 1.1f;
-                for (float i = 0; i < length; i += numberEfx)
+                const float efxSpacing = 1.1f;
+                for (float i = 0; i < length; i += efxSpacing)
                 {
-                    pointHit.y += numberEfx;
+                    pointHit.y += efxSpacing;
                     Singleton<EffectPool>.Instance.Pool.Spawn(_effectLaser).transform.position = pointHit;
                 }
             }

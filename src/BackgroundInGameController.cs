@@ -9,7 +9,7 @@ public class BackgroundInGameController : MonoBehaviour
 {
     #region const
     /// <summary>
-    /// Not used by the code shown here.
+    /// Not used.
     /// </summary>
     private const float PosZFixed = 30.4f;
     #endregion

@@ -61,8 +61,8 @@ public class SelectLevelPage : PageBase
         // The current level is clamped to the last map item, so a player past the final level
         // still scrolls to and selects the last one; the group is offset so that item sits 200
         // units above the view origin.
-        float _x = Levels[curentLevel < Levels.Count ? curentLevel : Levels.Count - 1].transform.localPosition.y;
-        _group.transform.localPosition = new Vector2(0, -_x + 200);
+        float levelY = Levels[curentLevel < Levels.Count ? curentLevel : Levels.Count - 1].transform.localPosition.y;
+        _group.transform.localPosition = new Vector2(0, -levelY + 200);
 
         SetSelect(Levels[curentLevel >= Levels.Count ? Levels.Count - 1 : curentLevel], null);
 

@@ -370,11 +370,11 @@ public class SelectLevelPage : PageBase
 
             if (i > 0)
             {
-                var s2 = Levels[i - 1].Dots.FindAll(s =>
+                var previousNearDots = Levels[i - 1].Dots.FindAll(s =>
                     Vector2.Distance(lv.transform.position, s.transform.position) <= radius);
-                if (s2.Count > 0)
+                if (previousNearDots.Count > 0)
                 {
-                    foreach (var item in s2)
+                    foreach (var item in previousNearDots)
                     {
                         Levels[i - 1].Dots.Remove(item);
                         DestroyImmediate(item.gameObject);

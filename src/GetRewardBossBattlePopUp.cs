@@ -24,18 +24,18 @@ public class GetRewardBossBattlePopUp : MonoBehaviour
         // The claim pays only the prize shown now.
         _btnClaim.onClick.RemoveAllListeners();
         _btnClaim.onClick.AddListener((() => { RecievedGift(giftWonModeInfo); this.gameObject.SetActive(false); showPopupResult.Invoke(); }));
-        int kindOfBoss = giftWonModeInfo.kindOfGift;
+        int kindOfGift = giftWonModeInfo.kindOfGift;
         int giftCount = giftWonModeInfo.giftCount;
         // Any gift kind other than these three leaves the previous sprite in place.
-        if (kindOfBoss == (int)BossBattleController.KindOfGift.BadBox)
+        if (kindOfGift == (int)BossBattleController.KindOfGift.BadBox)
         {
             _imgGift.sprite = DataConfig.Instance.BadBoxSprite;
         }
-        else if (kindOfBoss == (int)BossBattleController.KindOfGift.NormalBox)
+        else if (kindOfGift == (int)BossBattleController.KindOfGift.NormalBox)
         {
             _imgGift.sprite = DataConfig.Instance.NormalBoxSprite;
         }
-        else if (kindOfBoss == (int)BossBattleController.KindOfGift.GoodBox)
+        else if (kindOfGift == (int)BossBattleController.KindOfGift.GoodBox)
         {
             _imgGift.sprite = DataConfig.Instance.GoodBoxSprite;
         }

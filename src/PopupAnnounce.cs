@@ -42,16 +42,16 @@ public class PopupAnnounce : PageBase
     public void ShowRewardBossBattlePopUp()
     {
         RewardAnnounce.gameObject.SetActive(false);
-        var isWon = JsonUtility.FromJson<GiftWonModeInfo>(PlayerPrefs.GetString("IsWonMode"));
+        var giftWonModeInfo = JsonUtility.FromJson<GiftWonModeInfo>(PlayerPrefs.GetString("IsWonMode"));
         // A missing key, unparsable text or a not-won record hides this page instead of showing
         // the prize.
-        if (isWon == null || !isWon.isWon)
+        if (giftWonModeInfo == null || !giftWonModeInfo.isWon)
         {
             base.gameObject.SetActive(false);
             return;
         }
         ShowPage();
-        _getRewardBossBattlePopUp.ShowBossBattleAnnounce(isWon, HideToBackToPrePage);
+        _getRewardBossBattlePopUp.ShowBossBattleAnnounce(giftWonModeInfo, HideToBackToPrePage);
     }
 
     public void StartAnnounce(string main = "", string description = "", Sprite mainObject = null, int number = 0, bool isWait = true, string infor = "")

@@ -122,10 +122,10 @@ public class LevelItemUI : MonoBehaviour
     /// </summary>
     public void SetMyState()
     {
-        var empty = GetComponentInParent<CreateLockImg>();
-        if (empty)
+        var createLockImg = GetComponentInParent<CreateLockImg>();
+        if (createLockImg)
         {
-            var before = empty.CurrentLevel;
+            var before = createLockImg.CurrentLevel;
             Debug.Log(before);
             if (before)
             {
@@ -136,7 +136,7 @@ public class LevelItemUI : MonoBehaviour
                 TxtLevel.gameObject.SetActive(false);
             }
             // Stored so the next selection can restore this node's label.
-            empty.CurrentLevel = GetComponent<LevelItemUI>();
+            createLockImg.CurrentLevel = GetComponent<LevelItemUI>();
         }
     }
 

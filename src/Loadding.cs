@@ -81,9 +81,9 @@ public class Loadding : MonoBehaviour
         StartCoroutine(LoadAsynchronouslyNoBg(sceneName, onComplete));
     }
 
-    IEnumerator LoadAsynchronouslyNoBg(string sceneIndex, System.Action onComplete = null)
+    IEnumerator LoadAsynchronouslyNoBg(string sceneName, System.Action onComplete = null)
     {
-        AsyncOperation operation = SceneManager.LoadSceneAsync(sceneIndex);
+        AsyncOperation operation = SceneManager.LoadSceneAsync(sceneName);
         var delayTime = 0f;
         // Waits for the load but gives up after 1.5 s, so onComplete can run before the scene is
         // ready.
@@ -105,9 +105,9 @@ public class Loadding : MonoBehaviour
         }
     }
 
-    IEnumerator LoadAsynchronously(string sceneIndex, System.Action onComplete = null)
+    IEnumerator LoadAsynchronously(string sceneName, System.Action onComplete = null)
     {
-        AsyncOperation operation = SceneManager.LoadSceneAsync(sceneIndex);
+        AsyncOperation operation = SceneManager.LoadSceneAsync(sceneName);
 
         var delayTime = 0f;
         while (!operation.isDone && delayTime < 1.5f)

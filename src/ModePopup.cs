@@ -92,13 +92,13 @@ public class ModePopup : PageBase
         });
         SizeFitter.enabled = true;
     }
-    private void ChangeAnimButton(Image panelUse,List<Image> panelClose)
+    private void ChangeAnimButton(Image tabUse,List<Image> tabClose)
     {
         // Tab tweens run for twice the panel duration, spanning both the close and the open.
-        panelUse.DOSetSizeFollowWidth(150, TimeCloseAndOpen*2).SetEase(Ease.OutCubic);
-        panelUse.DOColor(Color.white,TimeCloseAndOpen*2);
-        panelClose.ForEach(image => image.DOSetSizeFollowWidth(120, TimeCloseAndOpen*2).SetEase(Ease.OutCubic));
-        panelClose.ForEach(image => image.DOColor(ColorDeselect,TimeCloseAndOpen*2));
+        tabUse.DOSetSizeFollowWidth(150, TimeCloseAndOpen*2).SetEase(Ease.OutCubic);
+        tabUse.DOColor(Color.white,TimeCloseAndOpen*2);
+        tabClose.ForEach(image => image.DOSetSizeFollowWidth(120, TimeCloseAndOpen*2).SetEase(Ease.OutCubic));
+        tabClose.ForEach(image => image.DOColor(ColorDeselect,TimeCloseAndOpen*2));
     }
 
     private void OpenPanelAnim(float baseSize)
@@ -123,10 +123,10 @@ public class ModePopup : PageBase
     }
     void DeselectAnimAll()
     {
-        var pnlClose = new List<Image>(ItemTabs);
-        pnlClose.ForEach(image=>image.DOSetSizeFollowWidth(120, TimeCloseAndOpen));
-        pnlClose.ForEach(image=>image.DOColor(ColorDeselect,TimeCloseAndOpen));
-        pnlClose.ForEach(image=>image.DOFade(0,TimeCloseAndOpen));
+        var tabClose = new List<Image>(ItemTabs);
+        tabClose.ForEach(image=>image.DOSetSizeFollowWidth(120, TimeCloseAndOpen));
+        tabClose.ForEach(image=>image.DOColor(ColorDeselect,TimeCloseAndOpen));
+        tabClose.ForEach(image=>image.DOFade(0,TimeCloseAndOpen));
   
     }
     /// <summary>

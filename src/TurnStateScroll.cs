@@ -29,11 +29,11 @@ public class TurnStateScroll : MonoBehaviour
             totalYSizeChildren += child.sizeDelta.y;
         }
     
-        bool isTrue = _sizeShow.rect.height < totalYSizeChildren;    
+        bool needScroll = _sizeShow.rect.height < totalYSizeChildren;    
         // The coroutine starts only when the state needs to change.
-        if (isTrue ^ _scroll.enabled)
+        if (needScroll ^ _scroll.enabled)
         {
-            StartCoroutine(TurnOnOffScroll(isTrue));
+            StartCoroutine(TurnOnOffScroll(needScroll));
         }
     }
 
@@ -55,10 +55,10 @@ public class TurnStateScroll : MonoBehaviour
         }
     }
 
-    private IEnumerator TurnOnOffScroll(bool isTrue)
+    private IEnumerator TurnOnOffScroll(bool needScroll)
     {
         // The toggle is applied after a short delay rather than in the same frame as Start.
         yield return Yielders.Get(.05f);
-        _scroll.enabled = isTrue;
+        _scroll.enabled = needScroll;
     }
 }

@@ -143,10 +143,10 @@ public class BottomOverlayViewer : MonoBehaviour
         var btaActiveSize = _btaOriginScale.x * _btaActiveScaleIncs;
         // Growth of the active button is taken evenly from the other four so the bar width stays
         // the same; 216 wide at 1.2 gives 259.2 active and 205.2 for each of the rest.
-        var btaDeactiveActive = _btaOriginScale.x - ((btaActiveSize - _btaOriginScale.x) / (_btaList.Count - 1));
+        var btaDeactiveSize = _btaOriginScale.x - ((btaActiveSize - _btaOriginScale.x) / (_btaList.Count - 1));
 
         _incsActiveScale = new Vector3(btaActiveSize, _btaOriginScale.y, _btaOriginScale.z);
-        _decsDeactiveValue = new Vector3(btaDeactiveActive, _btaOriginScale.y, _btaOriginScale.z);
+        _decsDeactiveValue = new Vector3(btaDeactiveSize, _btaOriginScale.y, _btaOriginScale.z);
     }
     /// <summary>
     /// Gives each button an equal share of the canvas width as the scaler sees it, in reference

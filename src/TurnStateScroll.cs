@@ -21,8 +21,7 @@ public class TurnStateScroll : MonoBehaviour
         int children = _group.transform.childCount;
         // The height counts n-1 spacings plus each child's sizeDelta.y. Layout padding is not
         // counted.
-        float totalSpace = (children - 1) * _group.spacing;
-        float totalYSizeChildren = totalSpace;
+        float totalYSizeChildren = (children - 1) * _group.spacing;
         for (int i = 0; i < children; i++)
         {
             RectTransform child = _group.transform.GetChild(i).GetComponent<RectTransform>();

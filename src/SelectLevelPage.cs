@@ -61,8 +61,8 @@ public class SelectLevelPage : PageBase
         // The current level is clamped to the last map item, so a player past the final level
         // still scrolls to and selects the last one; the group is offset so that item sits 200
         // units above the view origin.
-        float _x = Levels[curentLevel < Levels.Count ? curentLevel : Levels.Count - 1].transform.localPosition.y;
-        _group.transform.localPosition = new Vector2(0, -_x + 200);
+        float levelY = Levels[curentLevel < Levels.Count ? curentLevel : Levels.Count - 1].transform.localPosition.y;
+        _group.transform.localPosition = new Vector2(0, -levelY + 200);
 
         SetSelect(Levels[curentLevel >= Levels.Count ? Levels.Count - 1 : curentLevel], null);
 
@@ -336,7 +336,7 @@ public class SelectLevelPage : PageBase
             // lengths, minus the second segment, over the total length; at most one step is taken
             // per dot.
             if (((wpLengths.Sum() - _levelPath.path.wpLengths[1]) / path.PathLength()) <
-                ((float) i / (float) targetLength))
+                ((float) i / targetLength))
             {
                 lvIndex++;
             }
@@ -370,11 +370,11 @@ public class SelectLevelPage : PageBase
 
             if (i > 0)
             {
-                var s2 = Levels[i - 1].Dots.FindAll(s =>
+                var previousNearDots = Levels[i - 1].Dots.FindAll(s =>
                     Vector2.Distance(lv.transform.position, s.transform.position) <= radius);
-                if (s2.Count > 0)
+                if (previousNearDots.Count > 0)
                 {
-                    foreach (var item in s2)
+                    foreach (var item in previousNearDots)
                     {
                         Levels[i - 1].Dots.Remove(item);
                         DestroyImmediate(item.gameObject);

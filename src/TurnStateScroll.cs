@@ -21,19 +21,18 @@ public class TurnStateScroll : MonoBehaviour
         int children = _group.transform.childCount;
         // The height counts n-1 spacings plus each child's sizeDelta.y. Layout padding is not
         // counted.
-        float totalSpace = (children - 1) * _group.spacing;
-        float totalYSizeChildren = totalSpace;
+        float totalYSizeChildren = (children - 1) * _group.spacing;
         for (int i = 0; i < children; i++)
         {
             RectTransform child = _group.transform.GetChild(i).GetComponent<RectTransform>();
             totalYSizeChildren += child.sizeDelta.y;
         }
     
-        bool isTrue = _sizeShow.rect.height < totalYSizeChildren;    
+        bool needScroll = _sizeShow.rect.height < totalYSizeChildren;    
         // The coroutine starts only when the state needs to change.
-        if (isTrue ^ _scroll.enabled)
+        if (needScroll ^ _scroll.enabled)
         {
-            StartCoroutine(TurnOnOffScroll(isTrue));
+            StartCoroutine(TurnOnOffScroll(needScroll));
         }
     }
 
@@ -55,10 +54,10 @@ public class TurnStateScroll : MonoBehaviour
         }
     }
 
-    private IEnumerator TurnOnOffScroll(bool isTrue)
+    private IEnumerator TurnOnOffScroll(bool needScroll)
     {
         // The toggle is applied after a short delay rather than in the same frame as Start.
         yield return Yielders.Get(.05f);
-        _scroll.enabled = isTrue;
+        _scroll.enabled = needScroll;
     }
 }

@@ -336,7 +336,7 @@ public class SelectLevelPage : PageBase
             // lengths, minus the second segment, over the total length; at most one step is taken
             // per dot.
             if (((wpLengths.Sum() - _levelPath.path.wpLengths[1]) / path.PathLength()) <
-                ((float) i / targetLength))
+                (i / targetLength))
             {
                 lvIndex++;
             }
